@@ -1,0 +1,28 @@
+using System;
+using System.Net.Mail;
+using System.Security.Cryptography.X509Certificates;
+
+namespace MELROLIX.Core.mail
+{
+	/// <summary>
+	/// Sends an email to a user using an Exchange client and a given email address
+	/// </summary>	
+	public class exchangeclient
+	{
+        public static void sendMail(string sFrom, string sTo, string sBody, string sSubject)
+        {
+            try
+            {
+                // An empty host means the SMTP host comes from the application's mail settings;
+                // all send errors are swallowed, so failures are silent.
+                SmtpClient client = new SmtpClient("");
+                client.DeliveryMethod = SmtpDeliveryMethod.Network;
+                client.Send(sFrom, sTo, sSubject, sBody);
+            }
+            catch (Exception)
+            {
+
+            }
+        }
+	}
+}
