@@ -24,6 +24,8 @@ namespace SQLRecorder.shared
         /// </summary>
         public static string decregistration(string password, string key)
         {
+            // An empty stored value, such as a new subscription list, decodes to nothing.
+            if (string.IsNullOrEmpty(password)) return null;
             return enc64.Rfc2898Decrypt(password, key);
         }
 
