@@ -31,6 +31,8 @@ namespace SQLRecorder.Tests
         {
             Directory.CreateDirectory(Folder);
             common.xmlpath = Path.Combine(Folder, "Recorder.xml");
+            // versions.xml ships beside SQLRecorder.exe, and so lies beside the tests too.
+            common.versionpath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "versions.xml");
             Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\TorteLio", false);
             detail.servername = detail.company = detail.filename = detail.FilePath = detail.ConnectionString = null;
             detail.ForceDisplay = false;
