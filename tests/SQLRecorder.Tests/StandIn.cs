@@ -50,6 +50,8 @@ namespace SQLRecorder.Tests
             if (process == null) return;
             process.Kill();
             process.WaitForExit();
+            // Pooled connections to this instance are dead now; the next instance on the port needs new ones.
+            System.Data.SqlClient.SqlConnection.ClearAllPools();
         }
     }
 }
