@@ -62,7 +62,7 @@ namespace MELROLIX.Core.xml
 					xDESC.AppendChild(xEM[i]);
 					for(int b=0;b<info.Length;b++)
 					{
-						xEM[i].InnerText = info[b].ToString();
+						xEM[i].InnerText = info[i].ToString();
 						doc.DocumentElement.AppendChild(xDESC);
 					}//end for
 				}//end for
@@ -97,7 +97,7 @@ namespace MELROLIX.Core.xml
 						xDESC[i].AppendChild(xEM[j]);
 						for(int k = 0; k < info.Length; k++)
 						{
-							xEM[j].InnerText = info[k].ToString();
+							xEM[j].InnerText = info[j].ToString();
 							doc.DocumentElement.AppendChild(xDESC[i]);
 						}
 					}
@@ -208,7 +208,7 @@ namespace MELROLIX.Core.xml
                      pEM[i] = doc.CreateElement(parameters[i].ToString());
                     for (int b=0; b<info.Length; b++)
                     {
-                        pEM[i].InnerText = info[b].ToString();
+                        pEM[i].InnerText = info[i].ToString();
                         pNODE.AppendChild(pEM[i]);
 						doc.DocumentElement.AppendChild(pNODE);
                     }//end for
