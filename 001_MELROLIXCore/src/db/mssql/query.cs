@@ -1336,7 +1336,7 @@ namespace MELROLIX.Core.db.mssql
                 nscomm.ExecuteNonQuery();
                 nsconn.Close();
 
-                main.sMessage = "Data Type has been created";
+                main.sMessage = "Data Type has been dropped";
             }
             catch (Exception e)
             {
