@@ -10,6 +10,6 @@ if [ -n "$need" ]; then
     apt-get update -qq
     DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need
 fi
-export MONO_IOMAP=all
+export MONO_IOMAP=all NTLM_USER_FILE="$PWD/stubs/SqlServer/ntlm_user"
 dotnet build SQLRecorder.sln
 xvfb-run -a dotnet test SQLRecorder.sln --no-build
