@@ -3,7 +3,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 need=""
-for p in mono-complete libgdiplus xvfb xauth gss-ntlmssp python3-aiosmtpd; do
+for p in mono-complete libgdiplus xvfb xauth gss-ntlmssp python3-aiosmtpd slapd ldap-utils; do
     dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
 done
 if [ -n "$need" ]; then
@@ -12,4 +12,10 @@ if [ -n "$need" ]; then
 fi
 export MONO_IOMAP=all NTLM_USER_FILE="$PWD/stubs/SqlServer/ntlm_user"
 dotnet build SQLRecorder.sln
-xvfb-run -a dotnet test SQLRecorder.sln --no-build
+bash stubs/Directory/slapd.sh start
+trap 'bash stubs/Directory/slapd.sh stop' EXIT
+# The directory code binds to LDAP://RootDSE and LDAP://<naming context>, which Mono reads as host
+# names: the tests get a private /etc/hosts mapping them to 127.0.0.1.
+hosts="$(mktemp)"
+{ cat /etc/hosts; echo "127.0.0.1 RootDSE DC=melrolix,DC=test"; } > "$hosts"
+unshare --mount sh -c 'mount --bind "$0" /etc/hosts && exec xvfb-run -a dotnet test SQLRecorder.sln --no-build' "$hosts"
