@@ -16,7 +16,6 @@ namespace Oracle.ManagedDataAccess.Client
     public enum OracleDbType
     {
         Int32,
-        Decimal,
         Varchar2
     }
 
@@ -194,7 +193,7 @@ namespace Oracle.ManagedDataAccess.Client
 
         public OracleParameter Add(string name, OracleDbType dbType)
         {
-            OracleParameter parameter = new OracleParameter(inner.Add(name, dbType == OracleDbType.Int32 ? MySqlDbType.Int32 : dbType == OracleDbType.Decimal ? MySqlDbType.Decimal : MySqlDbType.VarChar));
+            OracleParameter parameter = new OracleParameter(inner.Add(name, dbType == OracleDbType.Int32 ? MySqlDbType.Int32 : MySqlDbType.VarChar));
             parameters.Add(parameter);
             return parameter;
         }
