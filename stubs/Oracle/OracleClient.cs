@@ -54,7 +54,7 @@ namespace Oracle.ManagedDataAccess.Client
 
         /// <summary>
         /// Data Source is a descriptor, (DESCRIPTION=(ADDRESS=(HOST=..)(PORT=..))(CONNECT_DATA=(SID=..))),
-        /// or host[:port][/service]; the port defaults to Oracle's 1521.
+        /// or a host name alone; the port defaults to Oracle's 1521.
         /// </summary>
         public string ConnectionString
         {
@@ -63,25 +63,12 @@ namespace Oracle.ManagedDataAccess.Client
             {
                 DbConnectionStringBuilder oracle = new DbConnectionStringBuilder { ConnectionString = value };
                 string source = oracle.TryGetValue("Data Source", out object dataSource) ? dataSource.ToString() : "";
-                string host, port, service;
-                if (source.Contains("("))
-                {
-                    host = Part(source, "HOST");
-                    port = Part(source, "PORT");
-                    service = Part(source, "SID|SERVICE_NAME");
-                }
-                else
-                {
-                    Match easyConnect = Regex.Match(source, @"^\s*([^:/\s]*)(?::(\d+))?(?:/(\S+))?");
-                    host = easyConnect.Groups[1].Value;
-                    port = easyConnect.Groups[2].Value;
-                    service = easyConnect.Groups[3].Value;
-                }
+                string port = Part(source, "PORT");
                 MySqlConnectionStringBuilder mysql = new MySqlConnectionStringBuilder
                 {
-                    Server = host,
+                    Server = source.Contains("(") ? Part(source, "HOST") : source.Trim(),
                     Port = port == "" ? 1521 : uint.Parse(port),
-                    Database = service,
+                    Database = Part(source, "SID|SERVICE_NAME"),
                     UserID = oracle.TryGetValue("User Id", out object user) ? user.ToString() : "",
                     Password = oracle.TryGetValue("Password", out object password) ? password.ToString() : ""
                 };
