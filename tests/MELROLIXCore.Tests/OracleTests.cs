@@ -73,11 +73,11 @@ namespace MELROLIXCore.Tests
             Assert.Equal("Bolt 5", log.Rows.Cast<DataRow>().Single()["NAME"] + " " + log.Rows[0]["QTY"]);
 
             Dictionary<string, string> outputs = query.execute_storedProcedure(Db, "ITEM_STOCK",
-                new[] { "P_NAME", "P_QTY", "P_NOTE" }, new[] { "Nut", "", "" },
+                new[] { "P_NAME", "P_QTY", "P_NOTE" }, new[] { "Nut", "", "crate" },
                 new[] { OracleDbType.Varchar2, OracleDbType.Int32, OracleDbType.Varchar2 },
                 new[] { ParameterDirection.Input, ParameterDirection.Output, ParameterDirection.InputOutput });
             Assert.Equal("25", outputs["P_QTY"]);
-            Assert.Equal("counted Nut", outputs["P_NOTE"]);
+            Assert.Equal("crate Nut", outputs["P_NOTE"]);
 
             DataTable rows = query.readFrom_StoredProcedure(Db, "ITEMS_FROM", new[] { "P_MIN" }, new[] { "2" }, new[] { OracleDbType.Int32 });
             Assert.Equal(new[] { "Nut", "Washer" }, Column(rows, "NAME"));

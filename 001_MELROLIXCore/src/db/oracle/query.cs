@@ -255,6 +255,10 @@ namespace MELROLIX.Core.db.oracle
                     else
                     {
                         cmd.Parameters.Add(Parameters[i].ToString(), DataTypes[i]).Direction = ParameterDirections[i];
+                        if (ParameterDirections[i] == ParameterDirection.InputOutput)
+                        {
+                            cmd.Parameters[Parameters[i].ToString()].Value = Values[i].ToString();
+                        }
                     }
 
                 }
