@@ -2,7 +2,8 @@
 // It speaks enough TDS 7.4 on 127.0.0.1 for SqlClient: PRELOGIN (no encryption), LOGIN7 (SQL or
 // Windows authentication, never checked), SQL batches, RPC requests and attentions. It does not
 // evaluate T-SQL: each batch is matched against the regular expressions of an instance file, and
-// the first entry that matches is sent back as one result set, every value as NVARCHAR; a batch
+// the first entry that matches is sent back as one result set, every value as NVARCHAR, or, when
+// the entry has an error attribute, as a server error (severity 16) with that message; a batch
 // that no entry matches is acknowledged with no rows. Each batch received is printed.
 //
 //   mono SqlServerStandIn.exe [--port 1433] [--instance instance.xml]
@@ -24,6 +25,7 @@ namespace SqlServerStandIn
         public Regex Match;
         public string[] Columns;
         public List<string[]> Rows;
+        public string Error;
     }
 
     class Program
@@ -44,7 +46,8 @@ namespace SqlServerStandIn
             {
                 Match = new Regex((string)r.Attribute("match"), RegexOptions.IgnoreCase | RegexOptions.Singleline),
                 Columns = r.Elements("Column").Select(c => c.Value).ToArray(),
-                Rows = r.Elements("Row").Select(row => row.Elements().Select(v => v.Name == "Null" ? null : v.Value).ToArray()).ToList()
+                Rows = r.Elements("Row").Select(row => row.Elements().Select(v => v.Name == "Null" ? null : v.Value).ToArray()).ToList(),
+                Error = (string)r.Attribute("error")
             }).ToList();
 
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
@@ -333,6 +336,19 @@ namespace SqlServerStandIn
             ResultSet set = instance.FirstOrDefault(s => s.Match.IsMatch(text));
 
             BinaryWriter w = new BinaryWriter(new MemoryStream());
+            ushort status = 0;
+            if (set != null && set.Error != null)
+            {
+                // ERROR: number 50000, state 1, class 16, the message, no server or procedure name.
+                byte[] message = Encoding.Unicode.GetBytes(set.Error);
+                w.Write((byte)0xAA);
+                w.Write((ushort)(4 + 1 + 1 + 2 + message.Length + 1 + 1 + 4));
+                w.Write(50000); w.Write((byte)1); w.Write((byte)16);
+                w.Write((ushort)set.Error.Length); w.Write(message);
+                w.Write((byte)0); w.Write((byte)0); w.Write(1);
+                set = null;
+                status = 0x0002;
+            }
             if (set != null)
             {
                 w.Write((byte)0x81);
@@ -364,10 +380,10 @@ namespace SqlServerStandIn
             {
                 if (set != null) w.Write(Done(0xFF, 0x0010, 0xC1, set.Rows.Count));
                 w.Write((byte)0x79); w.Write(0);
-                w.Write(Done(0xFE, 0, 0, 0));
+                w.Write(Done(0xFE, status, 0, 0));
             }
             else
-                w.Write(set != null ? Done(0xFD, 0x0010, 0xC1, set.Rows.Count) : Done(0xFD, 0, 0, 0));
+                w.Write(set != null ? Done(0xFD, 0x0010, 0xC1, set.Rows.Count) : Done(0xFD, status, 0, 0));
             return ((MemoryStream)w.BaseStream).ToArray();
         }
     }

@@ -107,13 +107,13 @@ namespace MELROLIXCore.Tests
             Check(() => query.SQL_CreateIndex(Connection, "Orders", "IX_Amount", "Amount", true), "CREATE UNIQUE INDEX IX_Amount ON Orders (Amount)", "Index(IX_Amount) created on Orders");
             Check(() => query.SQL_CreateIndex(Connection, "Orders", "IX_Date", "OrderDate", false, "FILLFACTOR = 80"), "CREATE INDEX IX_Date ON Orders (OrderDate) WITH (FILLFACTOR = 80)", "Index(IX_Date) created on Orders");
             Check(() => query.SQL_CreateIndex(Connection, "Orders", "IX_Cust", "CustomerID", "Amount", false), "CREATE INDEX IX_Cust ON Orders (CustomerID) INCLUDE (Amount)", "Index(IX_Cust) created on Orders");
-            Check(() => query.SQL_DropIndex(Connection, "Orders", "IX_Amount"), "IX_Amount", "Index(IX_Amount) Dropped on Orders");
+            Check(() => query.SQL_DropIndex(Connection, "Orders", "IX_Amount"), "where name = @IndexName) DROP INDEX [IX_Amount] ON [Orders]  IX_Amount", "Index(IX_Amount) Dropped on Orders");
             Check(() => query.SQL_CreatePrimaryKey(Connection, "Orders", "PK_Orders", "OrderID"), "ALTER TABLE Orders ADD CONSTRAINT PK_Orders PRIMARY KEY (OrderID)", "Primary Key (PK_Orders) has been added to tableOrders");
             Check(() => query.SQL_CreateForeignKey(Connection, "Orders", "Customers", "FK_Orders_Customers", "CustomerID", "CustomerID"), "ALTER TABLE Orders ADD CONSTRAINT FK_Orders_Customers FOREIGN KEY (CustomerID) REFERENCES Customers (CustomerID)", "Foreign Key (FK_Orders_Customers) has been added to tableOrders");
             Check(() => query.SQL_DropConstraints(Connection, "Orders", "FK_Orders_Customers"), "ALTER TABLE Orders DROP CONSTRAINT FK_Orders_Customers", "Table constraint (FK_Orders_Customers) has been dropped on Orders");
             Check(() => query.SQL_CreateProcedure(Connection, "usp_Top", "@n int", "SELECT TOP (@n) * FROM Orders"), "CREATE PROCEDURE usp_Top @n int  AS \r\n SELECT TOP (@n) * FROM Orders", "Procedure usp_Top has been created");
             Check(() => query.SQL_AlterProcedure(Connection, "usp_Top", "@n int", "SELECT TOP (@n) OrderID FROM Orders"), "ALTER PROCEDURE usp_Top @n int  AS \r\n SELECT TOP (@n) OrderID FROM Orders", "Procedure usp_Top has been Altered");
-            Check(() => query.SQL_DropProcedure(Connection, "usp_Top"), "usp_Top", "Procedure usp_Top has been Dropped");
+            Check(() => query.SQL_DropProcedure(Connection, "usp_Top"), "where name = @Name) \r\n DROP PROCEDURE [usp_Top] usp_Top", "Procedure usp_Top has been Dropped");
             Check(() => query.SQL_CreateFunction(Connection, "fn_Double", "@x int", "int", "SET @x = @x * 2"), "CREATE Function fn_Double (@x int)\r\nRETURNS int", "Function fn_Double has been created");
             Check(() => query.SQL_AlterFunction(Connection, "fn_Double", "@x int", "int", "SET @x = @x + @x"), "ALTER Function fn_Double (@x int)", "Function fn_Double has been altered");
             Check(() => query.SQL_DropFunction(Connection, "fn_Double"), "fn_Double", "Function fn_Double has been Dropped");
@@ -130,16 +130,16 @@ namespace MELROLIXCore.Tests
         [Fact]
         public void RowsAreChangedAndStatementsExecuted()
         {
-            query.SQL_InsertRows(Connection, "Customers", "CustomerID, Name", "9, 'Northwind'");
-            Sent("INSERT INTO Customers(CustomerID, Name)values(9, 'Northwind')");
+            query.SQL_InsertRows(Connection, "Customers", "CustomerID, Name", "9, Northwind");
+            Sent("INSERT INTO Customers(CustomerID, Name)values(@p0,@p1) 9 Northwind");
             Assert.Equal("Insert Successful ", main.sMessage);
-            query.SQL_UpdateRows(Connection, "Customers", "City", "CustomerID", "9", "'Boston'");
-            Sent("UPDATE Customers set City = 'Boston' where CustomerID = 9");
+            query.SQL_UpdateRows(Connection, "Customers", "City", "CustomerID", "9", "Coeur d'Alene");
+            Sent("UPDATE Customers set City = @NewValue where CustomerID = @OldValue Coeur d'Alene 9");
             query.SQL_UpdateRows(Connection, "Customers", "set City = 'Austin'", "CustomerID = 9");
             Sent("UPDATE Customers set City = 'Austin' where CustomerID = 9");
             Assert.Equal("Update Successful ", main.sMessage);
             query.SQL_DeleteRows(Connection, "Customers", "CustomerID", "9");
-            Sent("DELETE Customers where CustomerID=9 ");
+            Sent("DELETE Customers where CustomerID=@Data  9");
             query.SQL_DeleteAllRows(Connection, "Staging");
             Sent("DELETE Staging");
             query.SQL_Execute(Connection, "EXEC dbo.Cleanup @days = 30");
@@ -147,6 +147,15 @@ namespace MELROLIXCore.Tests
 
             query.SQL_InsertRows(Silent, "Customers", "CustomerID", "10");
             Assert.False(string.IsNullOrEmpty(main.sError));
+
+            // A statement the server refuses is an error, not a success.
+            main.sError = main.sMessage = null;
+            query.SQL_UpdateRows(Connection, "Customers", "CustomerID", "CustomerID", "9", "7");
+            Assert.StartsWith("Violation of PRIMARY KEY constraint", main.sError);
+            Assert.Null(main.sMessage);
+            main.sError = null;
+            query.SQL_Execute(Connection, "UPDATE Customers set CustomerID = 7 where CustomerID = 9");
+            Assert.StartsWith("Violation of PRIMARY KEY constraint", main.sError);
         }
 
         [Fact]

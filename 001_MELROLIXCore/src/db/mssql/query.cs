@@ -15,7 +15,7 @@ namespace MELROLIX.Core.db.mssql
             {
                 DataTable dt = new DataTable();
                 SqlConnection nsconn = new SqlConnection(sConnectionString);
-                String nsSql = "select * from " + DatabaseTable;
+                String nsSql = "select * from " + comparison.TableRows.QuoteName(DatabaseTable);
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
                 nsda.Fill(dt);
                 return dt;
@@ -33,7 +33,7 @@ namespace MELROLIX.Core.db.mssql
             {
                 DataTable dt = new DataTable();
                 SqlConnection nsconn = new SqlConnection(sConnectionString);
-                String nsSql = "select " + Columns + " from " + DatabaseTable;
+                String nsSql = "select " + Columns + " from " + comparison.TableRows.QuoteName(DatabaseTable);
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
                 nsda.Fill(dt);
                 return dt;
@@ -327,7 +327,7 @@ namespace MELROLIX.Core.db.mssql
             {
                 DataTable dt_ret = new DataTable();
                 SqlConnection nsconn = new SqlConnection(sConnectionString);
-                String nsSql = " \r\ndeclare @RegPathParams sysname\r\ndeclare @Arg sysname\r\ndeclare @Param sysname\r\ndeclare @MasterPath nvarchar(512)\r\ndeclare @LogPath nvarchar(512)\r\ndeclare @ErrorLogPath nvarchar(512)\r\ndeclare @n int\r\nselect @n=0\r\nselect @RegPathParams=N'Software\\Microsoft\\MSSQLServer\\MSSQLServer'+'\\Parameters'\r\nselect @Param='dummy'\r\nwhile(not @Param is null)\r\nbegin\r\n\tselect @Param=null\r\n\tselect @Arg='SqlArg'+convert(nvarchar,@n)\r\n\texec master.dbo.xp_instance_regread N'HKEY_LOCAL_MACHINE', @RegPathParams, @Arg, @Param OUTPUT\r\n\tif(@Param like '-d%')\r\n\tbegin\r\n\t\tselect @Param=substring(@Param, 3, 255)\r\n\t\tselect @MasterPath=substring(@Param, 1, len(@Param) - charindex('', reverse(@Param)))\r\n\tend\r\n\telse if(@Param like '-l%')\r\n\tbegin\r\n\t\tselect @Param=substring(@Param, 3, 255)\r\n\t\tselect @LogPath=substring(@Param, 1, len(@Param) - charindex('', reverse(@Param)))\r\n\tend\r\n\telse if(@Param like '-e%')\r\n\tbegin\r\n\t\tselect @Param=substring(@Param, 3, 255)\r\n\t\tselect @ErrorLogPath=substring(@Param, 1, len(@Param) - charindex('', reverse(@Param)))\r\n\tend\r\n\t\r\n\tselect @n=@n+1\r\nend\r\ndeclare @SmoRoot nvarchar(512)\r\nexec master.dbo.xp_instance_regread N'HKEY_LOCAL_MACHINE', N'SOFTWARE\\Microsoft\\MSSQLServer\\Setup', N'SQLPath', \r\n@SmoRoot OUTPUT\r\nSELECT\r\nCAST(case when 'a' <> 'A' then 1 else 0 end AS bit) AS [IsCaseSensitive],\r\nCAST(FULLTEXTSERVICEPROPERTY('IsFullTextInstalled') AS bit) AS [IsFullTextInstalled],\r\n@LogPath AS [MasterDBLogPath],\r\n@MasterPath AS [MasterDBPath],\r\n@ErrorLogPath AS [ErrorLogPath],\r\n@@MAX_PRECISION AS [MaxPrecision],\r\n@SmoRoot AS [RootDirectory],\r\nSERVERPROPERTY(N'ProductVersion') AS [VersionString],\r\nCAST(SERVERPROPERTY(N'MachineName') AS sysname) AS [NetName],\r\nCAST(SERVERPROPERTY(N'Edition') AS sysname) AS [Edition],\r\nCAST(SERVERPROPERTY(N'ProductLevel') AS sysname) AS [ProductLevel],\r\nCAST(SERVERPROPERTY('IsClustered') AS bit) AS [IsClustered],\r\nCAST(SERVERPROPERTY('IsSingleUser') AS bit) AS [IsSingleUser],\r\nCAST(SERVERPROPERTY('EngineEdition') AS int) AS [EngineEdition],\r\nconvert(sysname, serverproperty(N'collation')) AS [Collation]\r\n";
+                String nsSql = " \r\ndeclare @RegPathParams sysname\r\ndeclare @Arg sysname\r\ndeclare @Param sysname\r\ndeclare @MasterPath nvarchar(512)\r\ndeclare @LogPath nvarchar(512)\r\ndeclare @ErrorLogPath nvarchar(512)\r\ndeclare @n int\r\nselect @n=0\r\nselect @RegPathParams=N'Software\\Microsoft\\MSSQLServer\\MSSQLServer'+'\\Parameters'\r\nselect @Param='dummy'\r\nwhile(not @Param is null)\r\nbegin\r\n\tselect @Param=null\r\n\tselect @Arg='SqlArg'+convert(nvarchar,@n)\r\n\texec master.dbo.xp_instance_regread N'HKEY_LOCAL_MACHINE', @RegPathParams, @Arg, @Param OUTPUT\r\n\tif(@Param like '-d%')\r\n\tbegin\r\n\t\tselect @Param=substring(@Param, 3, 255)\r\n\t\tselect @MasterPath=substring(@Param, 1, len(@Param) - charindex('\\', reverse(@Param)))\r\n\tend\r\n\telse if(@Param like '-l%')\r\n\tbegin\r\n\t\tselect @Param=substring(@Param, 3, 255)\r\n\t\tselect @LogPath=substring(@Param, 1, len(@Param) - charindex('\\', reverse(@Param)))\r\n\tend\r\n\telse if(@Param like '-e%')\r\n\tbegin\r\n\t\tselect @Param=substring(@Param, 3, 255)\r\n\t\tselect @ErrorLogPath=substring(@Param, 1, len(@Param) - charindex('\\', reverse(@Param)))\r\n\tend\r\n\t\r\n\tselect @n=@n+1\r\nend\r\ndeclare @SmoRoot nvarchar(512)\r\nexec master.dbo.xp_instance_regread N'HKEY_LOCAL_MACHINE', N'SOFTWARE\\Microsoft\\MSSQLServer\\Setup', N'SQLPath', \r\n@SmoRoot OUTPUT\r\nSELECT\r\nCAST(case when 'a' <> 'A' then 1 else 0 end AS bit) AS [IsCaseSensitive],\r\nCAST(FULLTEXTSERVICEPROPERTY('IsFullTextInstalled') AS bit) AS [IsFullTextInstalled],\r\n@LogPath AS [MasterDBLogPath],\r\n@MasterPath AS [MasterDBPath],\r\n@ErrorLogPath AS [ErrorLogPath],\r\n@@MAX_PRECISION AS [MaxPrecision],\r\n@SmoRoot AS [RootDirectory],\r\nSERVERPROPERTY(N'ProductVersion') AS [VersionString],\r\nCAST(SERVERPROPERTY(N'MachineName') AS sysname) AS [NetName],\r\nCAST(SERVERPROPERTY(N'Edition') AS sysname) AS [Edition],\r\nCAST(SERVERPROPERTY(N'ProductLevel') AS sysname) AS [ProductLevel],\r\nCAST(SERVERPROPERTY('IsClustered') AS bit) AS [IsClustered],\r\nCAST(SERVERPROPERTY('IsSingleUser') AS bit) AS [IsSingleUser],\r\nCAST(SERVERPROPERTY('EngineEdition') AS int) AS [EngineEdition],\r\nconvert(sysname, serverproperty(N'collation')) AS [Collation]\r\n";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
                 nsda.Fill(dt_ret);
@@ -579,16 +579,23 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 string m_connString = sConnectionString;
-                string m_insertRows = "INSERT INTO " + sTable + "(" + sColumnNames + ")values(" + sData + ")";
-                SqlConnection nsconn = new SqlConnection(m_connString);
-                SqlCommand nscomm = new SqlCommand();
-                nscomm.CommandType = CommandType.Text;
-                nscomm.CommandText = m_insertRows;
-                nscomm.Connection = nsconn;
-                nsconn.Open();
-                nscomm.ExecuteNonQuery();
-                main.sMessage = "Insert Successful ";
-                nsconn.Close();
+                // sData holds the values in column order, separated by commas; each is sent as a
+                // parameter, so a value itself cannot hold a comma.
+                string[] values = (sData ?? "").Split(',');
+                string m_insertRows = "INSERT INTO " + sTable + "(" + sColumnNames + ")values(" + string.Join(",", values.Select((v, i) => "@p" + i)) + ")";
+                using (SqlConnection nsconn = new SqlConnection(m_connString))
+                {
+                    SqlCommand nscomm = new SqlCommand();
+                    nscomm.CommandType = CommandType.Text;
+                    nscomm.CommandText = m_insertRows;
+                    for (int i = 0; i < values.Length; i++)
+                        nscomm.Parameters.AddWithValue("@p" + i, values[i].Trim());
+                    nscomm.Connection = nsconn;
+                    nsconn.Open();
+                    nscomm.ExecuteNonQuery();
+                    main.sMessage = "Insert Successful ";
+                    nsconn.Close();
+                }
             }
             catch (Exception e)
             {
@@ -600,13 +607,15 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 string m_connString = sConnectionString;
-                string m_insertRows = "UPDATE " + sTable + " set " + sUpdateColumn + " = " + NewValue + " where " + QueryColumn + " = " + OldValue;
+                string m_insertRows = "UPDATE " + sTable + " set " + sUpdateColumn + " = @NewValue where " + QueryColumn + " = @OldValue";
                 SqlConnection nsconn = new SqlConnection(m_connString);
                 nsconn.InfoMessage += new SqlInfoMessageEventHandler(nsconn_InfoMessage);
-                nsconn.FireInfoMessageEventOnUserErrors = true;
+                nsconn.FireInfoMessageEventOnUserErrors = false;
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
                 nscomm.CommandText = m_insertRows;
+                nscomm.Parameters.AddWithValue("@NewValue", NewValue ?? "");
+                nscomm.Parameters.AddWithValue("@OldValue", OldValue ?? "");
                 nscomm.Connection = nsconn;
                 nsconn.Open();
                 nscomm.ExecuteNonQuery();
@@ -626,7 +635,7 @@ namespace MELROLIX.Core.db.mssql
                 string m_insertRows = "UPDATE " + sTable + " " + SetStatements + " where " + sWhereQuery;
                 SqlConnection nsconn = new SqlConnection(m_connString);
                 nsconn.InfoMessage += new SqlInfoMessageEventHandler(nsconn_InfoMessage);
-                nsconn.FireInfoMessageEventOnUserErrors = true;
+                nsconn.FireInfoMessageEventOnUserErrors = false;
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
                 nscomm.CommandText = m_insertRows;
@@ -646,11 +655,12 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 string m_connString = sConnectionString;
-                string m_insertRows = "DELETE " + sTable + " where " + sColumnNames + "=" + sData + " ";
+                string m_insertRows = "DELETE " + sTable + " where " + sColumnNames + "=@Data ";
                 SqlConnection nsconn = new SqlConnection(m_connString);
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
                 nscomm.CommandText = m_insertRows;
+                nscomm.Parameters.AddWithValue("@Data", sData ?? "");
                 nscomm.Connection = nsconn;
                 nsconn.Open();
                 nscomm.ExecuteNonQuery();
@@ -974,8 +984,9 @@ namespace MELROLIX.Core.db.mssql
                 nscomm.CommandType = CommandType.Text;
                 nscomm.Connection = nsconn;
 
-                String Mcommand = "IF EXISTS (SELECT name FROM sys.indexes where name = N'" + sIndexName + "') DROP INDEX " + sIndexName + " ON " + sTableName + " ";
+                String Mcommand = "IF EXISTS (SELECT name FROM sys.indexes where name = @IndexName) DROP INDEX " + comparison.TableRows.QuoteName(sIndexName) + " ON " + comparison.TableRows.QuoteName(sTableName) + " ";
                 nscomm.CommandText = Mcommand;
+                nscomm.Parameters.AddWithValue("@IndexName", sIndexName ?? "");
 
 
                 nsconn.Open();
@@ -1071,19 +1082,23 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
+                using (SqlConnection nsconn = new SqlConnection(sConnectionString))
+                {
 
-                SqlCommand nscomm = new SqlCommand();
-                nscomm.CommandType = CommandType.Text;
-                nscomm.CommandText = "IF EXISTS(select name from sys.objects where name = N'" + sProcedureName + "') \r\n DROP PROCEDURE " + sProcedureName;
-                nscomm.Connection = nsconn;
+                    SqlCommand nscomm = new SqlCommand();
+                    nscomm.CommandType = CommandType.Text;
+                    nscomm.CommandText = "IF EXISTS(select name from sys.objects where name = @Name) \r\n DROP PROCEDURE " + comparison.TableRows.QuoteName(sProcedureName);
+                    nscomm.Parameters.AddWithValue("@Name", sProcedureName ?? "");
+                    nscomm.Connection = nsconn;
 
-                nsconn.Open();
-                nscomm.ExecuteNonQuery();
+                    nsconn.Open();
+                    nscomm.ExecuteNonQuery();
 
-                nscomm.CommandText = "CREATE PROCEDURE " + sProcedureName + " " + sParams + "  AS \r\n " + sSPQuery + "\r\n ";
-                nscomm.ExecuteNonQuery();
-                nsconn.Close();
+                    nscomm.Parameters.Clear();
+                    nscomm.CommandText = "CREATE PROCEDURE " + sProcedureName + " " + sParams + "  AS \r\n " + sSPQuery + "\r\n ";
+                    nscomm.ExecuteNonQuery();
+                    nsconn.Close();
+                }
 
                 main.sMessage = "Procedure " + sProcedureName + " has been created";
             }
@@ -1126,7 +1141,8 @@ namespace MELROLIX.Core.db.mssql
 
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
-                nscomm.CommandText = "IF EXISTS(select name from sys.objects where name = N'" + sProcedureName + "') \r\n DROP PROCEDURE " + sProcedureName;
+                nscomm.CommandText = "IF EXISTS(select name from sys.objects where name = @Name) \r\n DROP PROCEDURE " + comparison.TableRows.QuoteName(sProcedureName);
+                nscomm.Parameters.AddWithValue("@Name", sProcedureName ?? "");
                 nscomm.Connection = nsconn;
 
                 nsconn.Open();
@@ -1152,12 +1168,14 @@ namespace MELROLIX.Core.db.mssql
 
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
-                nscomm.CommandText = "IF EXISTS(select name from sys.objects where name = N'" + sFunctionName + "') \r\n DROP FUNCTION " + sFunctionName;
+                nscomm.CommandText = "IF EXISTS(select name from sys.objects where name = @Name) \r\n DROP FUNCTION " + comparison.TableRows.QuoteName(sFunctionName);
+                nscomm.Parameters.AddWithValue("@Name", sFunctionName ?? "");
                 nscomm.Connection = nsconn;
 
                 nsconn.Open();
                 nscomm.ExecuteNonQuery();
 
+                nscomm.Parameters.Clear();
                 nscomm.CommandText = "CREATE Function " + sFunctionName + " (" + sParams+")\r\nRETURNS "+sFunctionReturn+" \r\nAS \r\nBEGIN\r\n "+sFQuery+"\r\nRETURN;\r\nEND; ";
                 nscomm.ExecuteNonQuery();
                 nsconn.Close();
@@ -1203,7 +1221,8 @@ namespace MELROLIX.Core.db.mssql
 
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
-                nscomm.CommandText = "IF EXISTS(select name from sys.objects where name = N'" + sFunctionName + "') \r\n DROP FUNCTION " + sFunctionName;
+                nscomm.CommandText = "IF EXISTS(select name from sys.objects where name = @Name) \r\n DROP FUNCTION " + comparison.TableRows.QuoteName(sFunctionName);
+                nscomm.Parameters.AddWithValue("@Name", sFunctionName ?? "");
                 nscomm.Connection = nsconn;
 
                 nsconn.Open();
@@ -1228,13 +1247,15 @@ namespace MELROLIX.Core.db.mssql
 
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
-                nscomm.CommandText = "IF EXISTS(select name from sys.objects where name = N'" + sViewName + "') \r\n DROP VIEW " + sViewName;
+                nscomm.CommandText = "IF EXISTS(select name from sys.objects where name = @Name) \r\n DROP VIEW " + comparison.TableRows.QuoteName(sViewName);
+                nscomm.Parameters.AddWithValue("@Name", sViewName ?? "");
                 nscomm.Connection = nsconn;
 
                 nsconn.Open();
                 nscomm.ExecuteNonQuery();
 
-                nscomm.CommandText = "CREATE VIEW " + sViewName + " \r\nAS \r\n " + sViewQuery + "\r\n GO";
+                nscomm.Parameters.Clear();
+                nscomm.CommandText = "CREATE VIEW " + sViewName + " \r\nAS \r\n " + sViewQuery;
                 nscomm.ExecuteNonQuery();
                 nsconn.Close();
 
@@ -1257,7 +1278,7 @@ namespace MELROLIX.Core.db.mssql
 
                 nsconn.Open();
 
-                nscomm.CommandText = "ALTER VIEW " + sViewName + " \r\nAS \r\n " + sViewQuery + "\r\n GO";
+                nscomm.CommandText = "ALTER VIEW " + sViewName + " \r\nAS \r\n " + sViewQuery;
                 nscomm.ExecuteNonQuery();
                 nsconn.Close();
 
@@ -1277,7 +1298,8 @@ namespace MELROLIX.Core.db.mssql
 
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
-                nscomm.CommandText = "IF EXISTS(select name from sys.objects where name = N'" + sViewName + "') \r\n DROP VIEW " + sViewName;
+                nscomm.CommandText = "IF EXISTS(select name from sys.objects where name = @Name) \r\n DROP VIEW " + comparison.TableRows.QuoteName(sViewName);
+                nscomm.Parameters.AddWithValue("@Name", sViewName ?? "");
                 nscomm.Connection = nsconn;
 
                 nsconn.Open();
@@ -1306,10 +1328,12 @@ namespace MELROLIX.Core.db.mssql
                 nscomm.Connection = nsconn;
 
 
-                nscomm.CommandText = "IF EXISTS(select name from sys.types where name = N'" + sDataTypeName + "') \r\n DROP TYPE " + sDataTypeName;
+                nscomm.CommandText = "IF EXISTS(select name from sys.types where name = @Name) \r\n DROP TYPE " + comparison.TableRows.QuoteName(sDataTypeName);
+                nscomm.Parameters.AddWithValue("@Name", sDataTypeName ?? "");
                 nsconn.Open();
                 nscomm.ExecuteNonQuery();
 
+                nscomm.Parameters.Clear();
                 nscomm.CommandText = "CREATE TYPE " + sDataTypeName + " FROM " + sFromVariable;
                 nscomm.ExecuteNonQuery();
                 nsconn.Close();
@@ -1331,7 +1355,8 @@ namespace MELROLIX.Core.db.mssql
                 nscomm.CommandType = CommandType.Text;
                 nscomm.Connection = nsconn;
 
-                nscomm.CommandText = "IF EXISTS(select name from sys.types where name = N'" + sDataTypeName + "') \r\n DROP TYPE " + sDataTypeName;
+                nscomm.CommandText = "IF EXISTS(select name from sys.types where name = @Name) \r\n DROP TYPE " + comparison.TableRows.QuoteName(sDataTypeName);
+                nscomm.Parameters.AddWithValue("@Name", sDataTypeName ?? "");
                 nsconn.Open();
                 nscomm.ExecuteNonQuery();
                 nsconn.Close();
@@ -1353,7 +1378,7 @@ namespace MELROLIX.Core.db.mssql
             {
                 SqlConnection nsconn = new SqlConnection(sConnectionString);
                 nsconn.InfoMessage += new SqlInfoMessageEventHandler(nsconn_InfoMessage);
-                nsconn.FireInfoMessageEventOnUserErrors = true;
+                nsconn.FireInfoMessageEventOnUserErrors = false;
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
                 nscomm.Connection = nsconn;
@@ -1432,26 +1457,28 @@ namespace MELROLIX.Core.db.mssql
         {
             
             //add connections        
-            SqlConnection nsconn = new SqlConnection(m_connString);
-
-            //add command
-            SqlCommand nscomm = new SqlCommand();
-            nscomm.CommandType = CommandType.StoredProcedure;
-            nscomm.CommandText = m_procedureName;
-
-            //assigning parameters and material values from parameters
-            for (int i = 0; i < m_parameters.Length; i++)
+            using (SqlConnection nsconn = new SqlConnection(m_connString))
             {
-                nscomm.Parameters.Add(new SqlParameter
-                    (m_parameters[i].ToString(), m_values[i].ToString()));
-            }
 
-            //assign command
-            nscomm.Connection = nsconn;
-            nsconn.Open();
-            nsconn.InfoMessage += new SqlInfoMessageEventHandler(nsconn_InfoMessage);
-            nscomm.ExecuteNonQuery();
-            nsconn.Close();
+                //add command
+                SqlCommand nscomm = new SqlCommand();
+                nscomm.CommandType = CommandType.StoredProcedure;
+                nscomm.CommandText = m_procedureName;
+
+                //assigning parameters and material values from parameters
+                for (int i = 0; i < m_parameters.Length; i++)
+                {
+                    nscomm.Parameters.Add(new SqlParameter
+                        (m_parameters[i].ToString(), m_values[i].ToString()));
+                }
+
+                //assign command
+                nscomm.Connection = nsconn;
+                nsconn.Open();
+                nsconn.InfoMessage += new SqlInfoMessageEventHandler(nsconn_InfoMessage);
+                nscomm.ExecuteNonQuery();
+                nsconn.Close();
+            }
         }
         public static void nsconn_InfoMessage(object sender, SqlInfoMessageEventArgs e)
         {

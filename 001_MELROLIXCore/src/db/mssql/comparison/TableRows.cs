@@ -80,7 +80,7 @@ namespace MELROLIX.Core.db.mssql.comparison
         /// already in brackets are unwrapped first so they are not quoted twice. Empty parts stay
         /// empty.
         /// </summary>
-        private static string QuoteName(string name)
+        internal static string QuoteName(string name)
         {
             if (name == null) return null;
             return string.Join(".", name.Split('.').Select(part =>
