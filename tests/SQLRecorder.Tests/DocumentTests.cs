@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
+using Word = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace SQLRecorder.Tests
 {
@@ -41,7 +42,15 @@ namespace SQLRecorder.Tests
 
             Assert.Equal("Document Created " + file, Get<ToolStripStatusLabel>("lblstatus").Text);
             using (WordprocessingDocument doc = WordprocessingDocument.Open(file, false))
-                return doc.MainDocumentPart.Document.InnerText + string.Concat(doc.MainDocumentPart.FooterParts.Select(f => f.Footer.InnerText));
+            {
+                // Well formed for Word: one body, whose section properties (the footers) come
+                // last; a table's style directly in its properties; colours "auto" or hex.
+                Word.Body body = Assert.Single(doc.MainDocumentPart.Document.Elements<Word.Body>());
+                Assert.All(body.Elements<Word.SectionProperties>(), s => Assert.Same(body.LastChild, s));
+                Assert.Empty(body.Descendants<Word.TableBorders>().SelectMany(b => b.Elements<Word.TableStyle>()));
+                Assert.All(doc.MainDocumentPart.StyleDefinitionsPart.Styles.Descendants<Word.Color>(), c => Assert.Matches("^(auto|[0-9A-Fa-f]{6})$", c.Val.Value));
+                return body.InnerText + string.Concat(doc.MainDocumentPart.FooterParts.Select(f => f.Footer.InnerText));
+            }
         }
 
         static void AssertHolds(string text, params string[] parts)

@@ -84,14 +84,15 @@ namespace SQLRecorder.shared
                 // Create a document by supplying the filepath. 
                 using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
                 {
-                    // A new Body is appended on every call and the table goes into it, so each
-                    // call adds its own Body after what was already written.
-                    Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                    // The table goes at the end of the document's one body, before the final
+                    // section properties that the footers add, which must stay last.
+                    Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                     Table table1 = new Table();
                     // Border Size is in eighths of a point, so 12 gives 1.5 point lines on every
                     // outer and inner edge.
                     TableProperties prp = new TableProperties(
+                        new TableStyle() { Val = "accent1" },
                         new TableBorders(
                             new TopBorder
                             {
@@ -125,8 +126,7 @@ namespace SQLRecorder.shared
                             {
                                 Val = new EnumValue<BorderValues>(BorderValues.Single),
                                 Size = 12
-                            },
-                             new TableStyle() { Val = "accent1" }
+                            }
                         )
                     );
 
@@ -198,7 +198,7 @@ namespace SQLRecorder.shared
                         table1.Append(row2);
                     }
 
-                    Body1.Append(table1);
+                    Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
                 }
 
 
@@ -224,7 +224,7 @@ namespace SQLRecorder.shared
             // Create a document by supplying the filepath. 
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
             {
-                Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                 Table table1 = new Table();
                 for (int ir = 0; ir < rows; ir++)
@@ -243,7 +243,7 @@ namespace SQLRecorder.shared
                     table1.Append(row);
                 }
 
-                Body1.Append(table1);
+                Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
             }
             CreateLineReturn();
         }
@@ -266,7 +266,7 @@ namespace SQLRecorder.shared
             // Create a document by supplying the filepath. 
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
             {
-                Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                 Table table1 = new Table();
                 for (int ir = 0; ir < rows; ir++)
@@ -285,7 +285,7 @@ namespace SQLRecorder.shared
                     table1.Append(row);
                 }
 
-                Body1.Append(table1);
+                Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
             }
         }
 
@@ -360,10 +360,11 @@ namespace SQLRecorder.shared
                     // Create a document by supplying the filepath. 
                     using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
                     {
-                        Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                        Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                         Table table1 = new Table();
                         TableProperties prp = new TableProperties(
+                        new TableStyle() { Val = "accent1" },
                         new TableBorders(
                             new TopBorder
                             {
@@ -397,8 +398,7 @@ namespace SQLRecorder.shared
                             {
                                 Val = new EnumValue<BorderValues>(BorderValues.Single),
                                 Size = 12
-                            },
-                             new TableStyle() { Val = "accent1" }
+                            }
                         )
                     );
 
@@ -448,7 +448,7 @@ namespace SQLRecorder.shared
                                 cell = new TableCell(
                                         new Paragraph(
                                         new Run(
-                                        new Text((jdi.Properties["Label"].Value).ToString()))));
+                                        new Text(Convert.ToString(jdi.Properties["Label"].Value)))));
                                 row.Append(cell);
 
 
@@ -478,7 +478,7 @@ namespace SQLRecorder.shared
                                 table1.Append(row);
                             }
                         }
-                        Body1.Append(table1);
+                        Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
                     }
                 }
 
@@ -509,7 +509,7 @@ namespace SQLRecorder.shared
             // Create a document by supplying the filepath. 
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
             {
-                Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                 Table table1 = new Table();
                 for (int ir = 0; ir < rows; ir++)
@@ -528,7 +528,7 @@ namespace SQLRecorder.shared
                     table1.Append(row);
                 }
 
-                Body1.Append(table1);
+                Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
             }
 
         }
@@ -592,13 +592,16 @@ namespace SQLRecorder.shared
                                 recorder.CreateParagraph(detail.FilePath, "--".PadRight(116, '-'), "HorizontalLine");
 
                             }
+                            subkey.Close();
                         }
                     }
+                    registryKey.Close();
                 }
                 else
                 {
                     recorder.CreateParagraph(detail.FilePath, "Registry Entry Not Found", "Paragraph");
                 }
+                remoteKey.Close();
 
             }
             catch { }
@@ -655,8 +658,10 @@ namespace SQLRecorder.shared
                                 recorder.CreateParagraph(detail.FilePath, "--".PadRight(116, '-'), "HorizontalLine");
 
                             }
+                            subkey.Close();
                         }
                     }
+                    registryKey.Close();
 
 
                 }
@@ -664,6 +669,7 @@ namespace SQLRecorder.shared
                 {
                     recorder.CreateParagraph(detail.FilePath, "Registry Entry Not Found", "Paragraph");
                 }
+                remoteKey.Close();
 
             }
             catch { }
@@ -803,7 +809,7 @@ namespace SQLRecorder.shared
             // Create a document by supplying the filepath. 
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
             {
-                Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                 Table table1 = new Table();
            
@@ -824,7 +830,7 @@ namespace SQLRecorder.shared
                     table1.Append(row);
                 }
 
-                Body1.Append(table1);
+                Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
             }
 
 
@@ -844,7 +850,7 @@ namespace SQLRecorder.shared
             // Create a document by supplying the filepath. 
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
             {
-                Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                 Table table1 = new Table();
 
@@ -865,7 +871,7 @@ namespace SQLRecorder.shared
                     table1.Append(row);
                 }
 
-                Body1.Append(table1);
+                Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
             }
 
 
@@ -886,13 +892,14 @@ namespace SQLRecorder.shared
             // Create a document by supplying the filepath. 
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
             {
-                Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                 Table table1 = new Table();
 
 
 
                 TableProperties prp = new TableProperties(
+                    new TableStyle() { Val = "accent1" },
                     new TableBorders(
                         new TopBorder
                         {
@@ -926,8 +933,7 @@ namespace SQLRecorder.shared
                         {
                             Val = new EnumValue<BorderValues>(BorderValues.Single),
                             Size = 12
-                        },
-                         new TableStyle() { Val = "accent1" }
+                        }
                     )
                 );
 
@@ -975,7 +981,7 @@ namespace SQLRecorder.shared
                     table1.Append(row2);
                 }
 
-                Body1.Append(table1);
+                Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
             }
 
         }
@@ -995,13 +1001,14 @@ namespace SQLRecorder.shared
             // Create a document by supplying the filepath. 
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
             {
-                Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                 Table table1 = new Table();
 
 
 
                 TableProperties prp = new TableProperties(
+                    new TableStyle() { Val = "accent1" },
                     new TableBorders(
                         new TopBorder
                         {
@@ -1035,8 +1042,7 @@ namespace SQLRecorder.shared
                         {
                             Val = new EnumValue<BorderValues>(BorderValues.Single),
                             Size = 12
-                        },
-                         new TableStyle() { Val = "accent1" }
+                        }
                     )
                 );
 
@@ -1083,7 +1089,7 @@ namespace SQLRecorder.shared
                     table1.Append(row2);
                 }
 
-                Body1.Append(table1);
+                Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
             }
 
         }
@@ -1101,13 +1107,14 @@ namespace SQLRecorder.shared
             // Create a document by supplying the filepath. 
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
             {
-                Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                 Table table1 = new Table();
 
 
 
                 TableProperties prp = new TableProperties(
+                    new TableStyle() { Val = "accent1" },
                     new TableBorders(
                         new TopBorder
                         {
@@ -1141,8 +1148,7 @@ namespace SQLRecorder.shared
                         {
                             Val = new EnumValue<BorderValues>(BorderValues.Single),
                             Size = 12
-                        },
-                        new TableStyle() { Val = "accent1" }
+                        }
                     )
                 );
 
@@ -1177,7 +1183,7 @@ namespace SQLRecorder.shared
                     table1.Append(row2);
                 }
 
-                Body1.Append(table1);
+                Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
             }
         }
 
@@ -1193,13 +1199,14 @@ namespace SQLRecorder.shared
             // Create a document by supplying the filepath. 
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
             {
-                Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                 Table table1 = new Table();
 
 
 
                 TableProperties prp = new TableProperties(
+                    new TableStyle() { Val = "accent1" },
                     new TableBorders(
                         new TopBorder
                         {
@@ -1233,8 +1240,7 @@ namespace SQLRecorder.shared
                         {
                             Val = new EnumValue<BorderValues>(BorderValues.Single),
                             Size = 12
-                        },
-                         new TableStyle() { Val = "accent1" }
+                        }
                     )
                 );
 
@@ -1266,7 +1272,7 @@ namespace SQLRecorder.shared
                     table1.Append(row2);
                 }
 
-                Body1.Append(table1);
+                Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
             }
         }
 
@@ -1286,13 +1292,14 @@ try
                 // Create a document by supplying the filepath. 
                 using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
                 {
-                    Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                    Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                     Table table1 = new Table();
 
 
 
                     TableProperties prp = new TableProperties(
+                        new TableStyle() { Val = "accent1" },
                         new TableBorders(
                             new TopBorder
                             {
@@ -1326,8 +1333,7 @@ try
                             {
                                 Val = new EnumValue<BorderValues>(BorderValues.Single),
                                 Size = 12
-                            },
-                             new TableStyle() { Val = "accent1" }
+                            }
                         )
                     );
 
@@ -1397,7 +1403,7 @@ try
                         table1.Append(row2);
                     }
 
-                    Body1.Append(table1);
+                    Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
                 }
 
             }
@@ -1421,12 +1427,13 @@ try
                 // Create a document by supplying the filepath. 
                 using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
                 {
-                    Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                    Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                     Table table1 = new Table();
 
 
                     TableProperties prp = new TableProperties(
+                        new TableStyle() { Val = "accent1" },
                         new TableBorders(
                             new TopBorder
                             {
@@ -1460,8 +1467,7 @@ try
                             {
                                 Val = new EnumValue<BorderValues>(BorderValues.Single),
                                 Size = 12
-                            },
-                             new TableStyle() { Val = "accent1" }
+                            }
                         )
                     );
 
@@ -1527,7 +1533,7 @@ try
                         table1.Append(row2);
                     }
 
-                    Body1.Append(table1);
+                    Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
                 }
             }
             catch { }
@@ -1549,13 +1555,14 @@ try
             // Create a document by supplying the filepath. 
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
             {
-                Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                 Table table1 = new Table();
 
 
 
                 TableProperties prp = new TableProperties(
+                    new TableStyle() { Val = "accent1" },
                     new TableBorders(
                         new TopBorder
                         {
@@ -1589,8 +1596,7 @@ try
                         {
                             Val = new EnumValue<BorderValues>(BorderValues.Single),
                             Size = 12
-                        },
-                         new TableStyle() { Val = "accent1" }
+                        }
                     )
                 );
 
@@ -1644,7 +1650,7 @@ try
                     table1.Append(row2);
                 }
 
-                Body1.Append(table1);
+                Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
             }
 
         }
@@ -1661,13 +1667,14 @@ try
             // Create a document by supplying the filepath. 
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
             {
-                Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                 Table table1 = new Table();
 
 
 
                 TableProperties prp = new TableProperties(
+                    new TableStyle() { Val = "accent1" },
                     new TableBorders(
                         new TopBorder
                         {
@@ -1701,8 +1708,7 @@ try
                         {
                             Val = new EnumValue<BorderValues>(BorderValues.Single),
                             Size = 12
-                        },
-                         new TableStyle() { Val = "accent1" }
+                        }
                     )
                 );
 
@@ -1756,7 +1762,7 @@ try
                     table1.Append(row2);
                 }
 
-                Body1.Append(table1);
+                Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
             }
 
         }
@@ -1777,11 +1783,12 @@ try
             // Create a document by supplying the filepath. 
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
             {
-                Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                 Table table1 = new Table();
 
                 TableProperties prp = new TableProperties(
+                    new TableStyle() { Val = "accent1" },
                     new TableBorders(
                         new TopBorder
                         {
@@ -1815,8 +1822,7 @@ try
                         {
                             Val = new EnumValue<BorderValues>(BorderValues.Single),
                             Size = 12
-                        },
-                         new TableStyle() { Val = "accent1" }
+                        }
                     )
                 );
 
@@ -1872,7 +1878,7 @@ try
                     table1.Append(row2);
                 }
 
-                Body1.Append(table1);
+                Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
             }
         }
 
@@ -1888,10 +1894,11 @@ try
             // Create a document by supplying the filepath. 
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
             {
-                Body Body1 = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                Body Body1 = wordDocument.MainDocumentPart.Document.Body;
 
                 Table table1 = new Table();
                 TableProperties prp = new TableProperties(
+                    new TableStyle() { Val = "accent1" },
                     new TableBorders(
                         new TopBorder
                         {
@@ -1925,8 +1932,7 @@ try
                         {
                             Val = new EnumValue<BorderValues>(BorderValues.Single),
                             Size = 12
-                        },
-                         new TableStyle() { Val = "accent1" }
+                        }
                     )
                 );
 
@@ -1978,7 +1984,7 @@ try
                     table1.Append(row2);
                 }
 
-                Body1.Append(table1);
+                Body1.InsertBefore(table1, Body1.GetFirstChild<SectionProperties>());
             }
         }
 

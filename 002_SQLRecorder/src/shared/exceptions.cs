@@ -34,7 +34,7 @@ namespace SQLRecorder.shared
                 System.IO.Directory.CreateDirectory(exceptionfilelocation);
             }
 
-            string mydate = System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff ");
+            string mydate = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff ");
 
 
             // AppendText creates the file if absent and otherwise adds to its end.

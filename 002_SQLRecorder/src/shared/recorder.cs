@@ -58,8 +58,9 @@ namespace SQLRecorder.shared {
                 // -> then a run 
                 // -> lastly 
                 // -> add the text to the run & paragraph 
-                Body body = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
-                Paragraph para = body.AppendChild(new Paragraph());
+                // The final section properties (footers) stay the body's last element.
+                Body body = wordDocument.MainDocumentPart.Document.Body;
+                Paragraph para = body.InsertBefore(new Paragraph(), body.GetFirstChild<Word.SectionProperties>());
                 // The style name is passed as both id and name. The properties are prepended, so
                 // they stay first even though the run is appended afterwards.
                 ApplyStyleToParagraph(wordDocument, stylename , stylename ,  para); 
@@ -89,11 +90,11 @@ namespace SQLRecorder.shared {
                     </w:r>
                 </w:p>
                 */
-                Body body = wordDocument.MainDocumentPart.Document.AppendChild(new Body());
+                Body body = wordDocument.MainDocumentPart.Document.Body;
                 // A page break is a paragraph holding one run with a page-type break.
-                body.AppendChild(new Paragraph(
+                body.InsertBefore(new Paragraph(
                     new Run(
-                         new Break() { Type = BreakValues.Page })));
+                         new Break() { Type = BreakValues.Page })), body.GetFirstChild<Word.SectionProperties>());
                 
             }
         }
@@ -138,7 +139,9 @@ namespace SQLRecorder.shared {
 
                     StyleRunProperties runProperties = new StyleRunProperties();
                     if( Bold) { runProperties.Append(new Word.Bold()); }
-                    runProperties.Append(new Color() { Val = fontcolor });
+                    // A colour is "auto" or six hex digits: "default" means auto, and a leading '#'
+                    // as in "#0413fa" is dropped.
+                    runProperties.Append(new Color() { Val = fontcolor == "default" ? "auto" : fontcolor.TrimStart('#') });
                     // Only the Ascii font slot is set, so characters outside that range keep the
                     // font inherited from Normal.
                     runProperties.Append(new RunFonts() { Ascii = fontstyle });
@@ -407,7 +410,7 @@ namespace SQLRecorder.shared {
                 SqlDataReader sdr = cmd.ExecuteReader();
                 using (WordprocessingDocument doc = WordprocessingDocument.Open(filePath, true)) {
                     // Create an empty table.
-                    Body body = doc.MainDocumentPart.Document.AppendChild(new Body());
+                    Body body = doc.MainDocumentPart.Document.Body;
                     // Border Size is in eighths of a point: 12 gives 1.5 pt lines here, while 4 in
                     // ApplyTableStyle gives 0.5 pt.
                     Word.Table table = new Word.Table();
@@ -415,6 +418,7 @@ namespace SQLRecorder.shared {
                     // Create a TableProperties object and specify its border information.
                     Word.TableProperties tblProp = new Word.TableProperties(
 
+                        new Word.TableStyle() { Val = "LightGrid-Accent4" },
                         new Word.TableBorders(
                             new Word.TopBorder() {
                                 Val = new EnumValue<BorderValues>(BorderValues.Single),
@@ -439,8 +443,7 @@ namespace SQLRecorder.shared {
                             new Word.InsideVerticalBorder() {
                                 Val = new EnumValue<BorderValues>(BorderValues.Single),
                                 Size = 12
-                            },
-                            new Word.TableStyle() { Val = "LightGrid-Accent4" }
+                            }
                         )
                     );
 
@@ -508,7 +511,7 @@ namespace SQLRecorder.shared {
 
 
                     // this has to be appended to the main document to be seen
-                    body.Append(table);
+                    body.InsertBefore(table, body.GetFirstChild<Word.SectionProperties>());
                 }
             }
         }
@@ -525,7 +528,7 @@ namespace SQLRecorder.shared {
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(filePath, true)) {
                 // Create the document body
                 MainDocumentPart mainPart = wordDocument.MainDocumentPart;
-                Body body = mainPart.Document.AppendChild(new Body());
+                Body body = mainPart.Document.Body;
                 Word.Table table = new Word.Table();
 
                 // Define table properties and apply the custom table style
@@ -618,7 +621,7 @@ namespace SQLRecorder.shared {
                 stylePart.Styles.Save();
 
                 // Add table to document body
-                body.Append(table);
+                body.InsertBefore(table, body.GetFirstChild<Word.SectionProperties>());
                 // Styles and document are saved explicitly before the document is disposed.
                 mainPart.Document.Save();
             }
