@@ -85,7 +85,7 @@ namespace MELROLIX.Core
 			//Validating an address ([string here @ string here .COM..NET])
 			//validate an email address - this validates an email address
 			//by the email address text format.
-			const string emailRegEx = @"\w+@[a-zA-Z_]+?\.[a-zA-Z]{2,3}";
+			const string emailRegEx = @"^[\w.+-]+@[a-zA-Z0-9-]+(\.[a-zA-Z0-9-]+)*\.[a-zA-Z]{2,}$";
 
 			try
 			{

@@ -67,7 +67,9 @@ namespace MELROLIXCore.Tests
         {
             string des = enc64.Encrypt("licence|3", "secret12");
             Assert.Equal("licence|3", enc64.Decrypt(des, "secret12"));
-            Assert.NotEqual("licence|3", enc64.Decrypt(des, "other123"));
+            // A wrong key or a key DES cannot take gives no text.
+            Assert.Null(enc64.Decrypt(des, "other123"));
+            Assert.Null(enc64.Encrypt("licence|3", "secret123"));
             Assert.Equal("a=1&b=2", enc64.decryptQueryString(enc64.Finalize_decryptionString(enc64.encryptQueryString("a=1&b=2").Replace("+", " "))));
 
             string aes = enc64.Rfc2898Encrypt("company|mail", "passphrase");
@@ -88,9 +90,9 @@ namespace MELROLIXCore.Tests
         [Fact]
         public void S2mlNameAssertionAndHexStrings()
         {
-            assertion a = new assertion { ClientID = "client-7", Issuer = "portal", IdentityToken = "tok", ExitURL = "https://exit.example/", IsEndReasonNeeded = true };
+            assertion a = new assertion { ClientID = "client-7", Issuer = "portal", IdentityToken = "tok", ExitURL = "https://exit.example/?from=portal&lang=en", IsEndReasonNeeded = true };
             Assert.Equal("<NameAssertion><ID>client-7</ID><Issuer>portal</Issuer><Date>" + conversion.FormatDate(a.TimeStamp) +
-                "</Date><AuthData><AuthType>Login</AuthType><IdentityToken>tok</IdentityToken></AuthData><ExitURL>https://exit.example/</ExitURL><IsEndReasonNeeded>yes</IsEndReasonNeeded></NameAssertion>", a.ToS2ML());
+                "</Date><AuthData><AuthType>Login</AuthType><IdentityToken>tok</IdentityToken></AuthData><ExitURL>https://exit.example/?from=portal&amp;lang=en</ExitURL><IsEndReasonNeeded>yes</IsEndReasonNeeded></NameAssertion>", a.ToS2ML());
             Assert.Throws<ArgumentException>(() => new assertion { ClientID = "c", Issuer = "", IdentityToken = "t" }.ToS2ML());
 
             Assert.Equal("0AFF10", hexstring.BufferToHex(new byte[] { 0x0A, 0xFF, 0x10 }));
@@ -128,8 +130,12 @@ namespace MELROLIXCore.Tests
             MELROLIX.Core.file.comparison compare = new MELROLIX.Core.file.comparison();
             Assert.True(compare.FileCompare(a, b));
             Assert.False(compare.FileCompare(a, c));
+            // One file under two paths is read twice at once.
+            Assert.True(compare.FileCompare(a, Path.Combine(folder, ".", "a.txt")));
             Assert.True(compare.FileHashCompare(new FileInfo(a), new FileInfo(b)));
             Assert.False(compare.FileHashCompare(new FileInfo(a), new FileInfo(c)));
+            // The compared files are released afterwards.
+            File.WriteAllText(a, "changed");
         }
 
         [Fact]
@@ -143,6 +149,8 @@ namespace MELROLIXCore.Tests
             Assert.Equal("2001-12-17T09:30:47" + new DateTime(2001, 12, 17, 9, 30, 47).ToString("zzz"), conversion.FormatDate(new DateTime(2001, 12, 17, 9, 30, 47)));
             Assert.True(conversion.ValidateEmailAddress("dba@contoso.com"));
             Assert.False(conversion.ValidateEmailAddress("not an address"));
+            Assert.True(conversion.ValidateEmailAddress("dba@sql-01.contoso.com"));
+            Assert.False(conversion.ValidateEmailAddress("reply to dba@contoso.com"));
             conversion c = new conversion();
             Assert.True(c.StringCompare("Server", "SERVER"));
             Assert.False(c.StringCompare("Server", "Servers"));

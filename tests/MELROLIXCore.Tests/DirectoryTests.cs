@@ -71,7 +71,7 @@ namespace MELROLIXCore.Tests
             Assert.Equal("DC=melrolix,DC=test,", connections.setDClist(new[] { "melrolix", "test" }, true));
             Assert.Equal("", connections.setCNlist(new string[0]));
 
-            Assert.Equal("LDAP://OU=Users,CN=Ada,DC=melrolix,DC=test",
+            Assert.Equal("LDAP://CN=Ada,OU=Users,DC=melrolix,DC=test",
                 connections.setconnection(new[] { "Users" }, new[] { "Ada" }, new[] { "melrolix", "test" }));
             connectioninfo.friendlydomainname = "corp";
             Assert.Equal("LDAP://DC=corp,DC=COM", connections.setconnection());

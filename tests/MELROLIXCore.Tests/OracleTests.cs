@@ -48,6 +48,7 @@ namespace MELROLIXCore.Tests
             DataSet set = query.oracle_returnQuery_Dataset(Db, "Stock", query.create_sql_script("NAME, NVL(QTY, 0) AS QTY", "ITEMS WHERE ID > 1 ORDER BY ID"));
             Assert.Equal(new[] { "25", "0" }, Column(set.Tables["Stock"], "QTY"));
             Assert.Equal("Bolt", query.querySingleRowColumn(Db, "Stock", query.create_sql_script("SELECT NAME FROM ITEMS WHERE ID = 1")));
+            Assert.Null(query.querySingleRowColumn(Db, "Stock", "SELECT NAME FROM ITEMS WHERE ID = 99"));
             Assert.Equal("SELECT ID FROM ITEMS", query.create_sql_script("ID", "ITEMS"));
         }
 

@@ -46,6 +46,8 @@ namespace MELROLIXCore.Tests
 
             deleteKey(key);
             Assert.Null(read(key, "Port"));
+            // Reading does not make the key again.
+            Assert.Null(((Microsoft.Win32.RegistryKey)typeof(Microsoft.Win32.Registry).GetField(hive).GetValue(null)).OpenSubKey(key));
         }
     }
 }

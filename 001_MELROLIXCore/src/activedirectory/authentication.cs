@@ -23,11 +23,13 @@ namespace MELROLIX.Core.activedirectory
             try
             {
                 // Creating the entry does not contact the server; the bind is deferred.
-                DirectoryEntry entry = new DirectoryEntry("LDAP://" + domain, userName, password);
-                // Reading NativeObject forces the bind, so bad credentials throw here. The value
-                // itself is never used.
-                object nativeObject = entry.NativeObject;
-                authenticated = true;
+                using (DirectoryEntry entry = new DirectoryEntry("LDAP://" + domain, userName, password))
+                {
+                    // Reading NativeObject forces the bind, so bad credentials throw here. The
+                    // value itself is never used.
+                    object nativeObject = entry.NativeObject;
+                    authenticated = true;
+                }
             }
             catch (DirectoryServicesCOMException)
             {
@@ -56,9 +58,11 @@ namespace MELROLIX.Core.activedirectory
             {
                 // Reads the static connectioninfo.friendlydomainname, which must be set before
                 // this is called.
-                DirectoryEntry entry = new DirectoryEntry("LDAP://" + connectioninfo.friendlydomainname, userName, password);
-                object nativeObject = entry.NativeObject;
-                authenticated = true;
+                using (DirectoryEntry entry = new DirectoryEntry("LDAP://" + connectioninfo.friendlydomainname, userName, password))
+                {
+                    object nativeObject = entry.NativeObject;
+                    authenticated = true;
+                }
             }
             catch (DirectoryServicesCOMException)
             {

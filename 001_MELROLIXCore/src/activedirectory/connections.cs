@@ -190,24 +190,25 @@ namespace MELROLIX.Core.activedirectory
         }
 
         /// <summary>
-        /// Order is OUs, then CNs, then DCs. The OU and CN lists keep their trailing comma because
-        /// DC parts follow them. DCs are joined without a trailing comma, so the path ends cleanly.
+        /// Order is CNs, then OUs, then DCs, most specific first as in a distinguished name. The CN
+        /// and OU lists keep their trailing comma because DC parts follow them. DCs are joined
+        /// without a trailing comma, so the path ends cleanly.
         /// </summary>
         public static string setconnection(string[] ous = null, string[] cns=null, string[] dcs=null)
         {
             string retStr =  namingconstants.ldap;
-            if(ous!=null)
-            {
-                if(ous.Length>0)
-                {
-                     retStr += setOUlist(ous, true);
-                }
-            }
             if(cns!=null)
             {
                 if (cns.Length > 0)
                 {
                     retStr += setCNlist(cns, true);
+                }
+            }
+            if(ous!=null)
+            {
+                if(ous.Length>0)
+                {
+                     retStr += setOUlist(ous, true);
                 }
             }
             // Only a null dcs triggers the fallback below. An empty array adds no domain component

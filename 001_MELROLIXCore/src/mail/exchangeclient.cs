@@ -14,14 +14,14 @@ namespace MELROLIX.Core.mail
             try
             {
                 // An empty host means the SMTP host comes from the application's mail settings;
-                // all send errors are swallowed, so failures are silent.
+                // a failed send is left in sError for the caller.
                 SmtpClient client = new SmtpClient("");
                 client.DeliveryMethod = SmtpDeliveryMethod.Network;
                 client.Send(sFrom, sTo, sSubject, sBody);
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                main.sError = e.Message.ToString();
             }
         }
 	}

@@ -18,32 +18,37 @@ namespace MELROLIX.Core.mail
 
 
                 MailAddress from = new MailAddress(MailFrom, MailFromDisplayName);
-                // The recipient gets the sender's display name as well.
-                MailAddress to = new MailAddress(MailTo, MailFromDisplayName);
+                MailAddress to = new MailAddress(MailTo);
                 string fromPassword = MailFromPassword;
                 string body = gMailMessage;
 
-                SmtpClient smtp = new SmtpClient();
-                smtp.Host = "smtp.gmail.com";
-                // Port 587 with EnableSsl uses STARTTLS after connecting in plain text.
-                smtp.Port = 587;
-                smtp.EnableSsl = true;
-                smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
-                smtp.UseDefaultCredentials = false;
-                smtp.Credentials = new System.Net.NetworkCredential(from.Address, fromPassword);
+                using (SmtpClient smtp = new SmtpClient())
+                {
+                    smtp.Host = "smtp.gmail.com";
+                    // Port 587 with EnableSsl uses STARTTLS after connecting in plain text.
+                    smtp.Port = 587;
+                    smtp.EnableSsl = true;
+                    smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
+                    smtp.UseDefaultCredentials = false;
+                    smtp.Credentials = new System.Net.NetworkCredential(from.Address, fromPassword);
 
-                using (var message = new MailMessage(from, to)
-                {
-                    Subject = subject,
-                    Body = body
-                })
-                {
-                    // The body is sent as HTML, so plain-text line breaks are not kept.
-                    message.IsBodyHtml = true;
-                    smtp.Send(message);
+                    using (var message = new MailMessage(from, to)
+                    {
+                        Subject = subject,
+                        Body = body
+                    })
+                    {
+                        // The body is sent as HTML, so plain-text line breaks are not kept.
+                        message.IsBodyHtml = true;
+                        smtp.Send(message);
+                    }
                 }
             }
-            catch {; }
+            catch (System.Exception e)
+            {
+                // A failed send is left in sError for the caller.
+                main.sError = e.Message.ToString();
+            }
 		}
 
 

@@ -8,36 +8,45 @@ namespace MELROLIX.Core.registry
 	public class reader
 	{
 		/// <summary>
-		/// CreateSubKey opens the key and creates it when absent, so reading has the side effect of
-		/// making empty keys; a missing value returns null, and a non-string value throws on the
-		/// cast.
+		/// The key is opened for reading only; a missing key or value returns null, and a
+		/// non-string value throws on the cast.
 		/// </summary>
 		public static string readLocalMachineRegistryKey(string keylocation, string keyname)
 		{
-			RegistryKey rkStore = (Registry.LocalMachine).CreateSubKey(keylocation);
-			return (string)rkStore.GetValue(keyname);
+			using (RegistryKey rkStore = (Registry.LocalMachine).OpenSubKey(keylocation))
+			{
+				return (string)rkStore?.GetValue(keyname);
+			}
 		}
 
 		public static string readClassesRootRegistryKey(string keylocation, string keyname)
 		{
-			RegistryKey rkStore = (Registry.ClassesRoot).CreateSubKey(keylocation);
-			return (string)rkStore.GetValue(keyname);
+			using (RegistryKey rkStore = (Registry.ClassesRoot).OpenSubKey(keylocation))
+			{
+				return (string)rkStore?.GetValue(keyname);
+			}
 		}
 		public static string readUsersRegistryKey(string keylocation, string keyname)
 		{
-			RegistryKey rkStore = (Registry.Users).CreateSubKey(keylocation);
-			return (string)rkStore.GetValue(keyname);
+			using (RegistryKey rkStore = (Registry.Users).OpenSubKey(keylocation))
+			{
+				return (string)rkStore?.GetValue(keyname);
+			}
 		}
 
 		public static string readCurrentUserRegistryKey(string keylocation, string keyname)
 		{
-			RegistryKey rkStore = (Registry.CurrentUser).CreateSubKey(keylocation);
-			return (string)rkStore.GetValue(keyname);
+			using (RegistryKey rkStore = (Registry.CurrentUser).OpenSubKey(keylocation))
+			{
+				return (string)rkStore?.GetValue(keyname);
+			}
 		}
 		public static string readCurrentConfigRegistryKey(string keylocation, string keyname)
 		{
-			RegistryKey rkStore = (Registry.CurrentConfig).CreateSubKey(keylocation);
-			return (string)rkStore.GetValue(keyname);
+			using (RegistryKey rkStore = (Registry.CurrentConfig).OpenSubKey(keylocation))
+			{
+				return (string)rkStore?.GetValue(keyname);
+			}
 		}
 	}
 }

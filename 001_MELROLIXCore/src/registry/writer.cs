@@ -10,28 +10,38 @@ namespace MELROLIX.Core.registry
 		public static void writeLocalMachineRegistryKey(string keylocation, string KeyName, string KeyValue)
 		{
 			// CreateSubKey makes the whole path if needed; the value is stored as a string.
-			RegistryKey rkStore = (Registry.LocalMachine).CreateSubKey(keylocation);
-			rkStore.SetValue(KeyName,KeyValue);
+			using (RegistryKey rkStore = (Registry.LocalMachine).CreateSubKey(keylocation))
+			{
+				rkStore.SetValue(KeyName,KeyValue);
+			}
 		}
 		public static void writeCurrentUserRegistryKey(string keylocation, string keyname, string keyvalue)
 		{
-			RegistryKey rkStore = (Registry.CurrentUser).CreateSubKey(keylocation);
-			rkStore.SetValue(keyname, keyvalue);
+			using (RegistryKey rkStore = (Registry.CurrentUser).CreateSubKey(keylocation))
+			{
+				rkStore.SetValue(keyname, keyvalue);
+			}
 		}
 		public static void writeUserRegistryKey(string keylocation, string KeyName, string KeyValue)
 		{
-			RegistryKey rkStore = (Registry.Users).CreateSubKey(keylocation);
-			rkStore.SetValue(KeyName,KeyValue);
+			using (RegistryKey rkStore = (Registry.Users).CreateSubKey(keylocation))
+			{
+				rkStore.SetValue(KeyName,KeyValue);
+			}
 		}
 		public static void writeCurrentConfigRegistryKey(string keylocation, string KeyName, string KeyValue)
 		{
-			RegistryKey rkStore = (Registry.CurrentConfig).CreateSubKey(keylocation);
-			rkStore.SetValue(KeyName,KeyValue);
+			using (RegistryKey rkStore = (Registry.CurrentConfig).CreateSubKey(keylocation))
+			{
+				rkStore.SetValue(KeyName,KeyValue);
+			}
 		}
 		public static void writeRootRegistryKey(string keylocation, string KeyName, string KeyValue)
 		{
-			RegistryKey rkStore = (Registry.ClassesRoot).CreateSubKey(keylocation);
-			rkStore.SetValue(KeyName,KeyValue);
+			using (RegistryKey rkStore = (Registry.ClassesRoot).CreateSubKey(keylocation))
+			{
+				rkStore.SetValue(KeyName,KeyValue);
+			}
 		}
 		/// <summary>
 		/// Throws when the key has subkeys or does not exist.
@@ -43,8 +53,10 @@ namespace MELROLIX.Core.registry
 		public static void deleteLocalMachineRegistryKey(string keylocation, string keyName)
 		{
 			// Creates the key if absent, and DeleteValue throws when the value does not exist.
-			RegistryKey rkStore = (Registry.LocalMachine).CreateSubKey(keylocation);
-			rkStore.DeleteValue(keyName);
+			using (RegistryKey rkStore = (Registry.LocalMachine).CreateSubKey(keylocation))
+			{
+				rkStore.DeleteValue(keyName);
+			}
 		}
 		public static void deleteCurrentUserRegistryKey(string keylocation)
 		{
@@ -52,8 +64,10 @@ namespace MELROLIX.Core.registry
 		}
 		public static void deleteCurrentUserRegistryKey(string keylocation, string keyName)
 		{
-			RegistryKey rkStore = (Registry.CurrentUser).CreateSubKey(keylocation);
-			rkStore.DeleteValue(keyName);
+			using (RegistryKey rkStore = (Registry.CurrentUser).CreateSubKey(keylocation))
+			{
+				rkStore.DeleteValue(keyName);
+			}
 		}
 		public static void deleteCurrentConfigRegistryKey(string keylocation)
 		{
@@ -61,8 +75,10 @@ namespace MELROLIX.Core.registry
 		}
 		public static void deleteCurrentConfigRegistryKey(string keylocation, string keyName)
 		{
-			RegistryKey rkStore = (Registry.CurrentConfig).CreateSubKey(keylocation);
-			rkStore.DeleteValue(keyName);
+			using (RegistryKey rkStore = (Registry.CurrentConfig).CreateSubKey(keylocation))
+			{
+				rkStore.DeleteValue(keyName);
+			}
 		}
 		public static void deleteUsersRegistryKey(string keylocation)
 		{
@@ -70,8 +86,10 @@ namespace MELROLIX.Core.registry
 		}
 		public static void deleteUsersRegistryKey(string keylocation, string keyName)
 		{
-			RegistryKey rkStore = (Registry.Users).CreateSubKey(keylocation);
-			rkStore.DeleteValue(keyName);
+			using (RegistryKey rkStore = (Registry.Users).CreateSubKey(keylocation))
+			{
+				rkStore.DeleteValue(keyName);
+			}
 		}
 		public static void deleteClassesRootRegistryKey(string keylocation)
 		{
@@ -79,8 +97,10 @@ namespace MELROLIX.Core.registry
 		}
 		public static void deleteClassesRootRegistryKey(string keylocation, string keyName)
 		{
-			RegistryKey rkStore = (Registry.ClassesRoot).CreateSubKey(keylocation);
-			rkStore.DeleteValue(keyName);
+			using (RegistryKey rkStore = (Registry.ClassesRoot).CreateSubKey(keylocation))
+			{
+				rkStore.DeleteValue(keyName);
+			}
 		}
 	}
 }

@@ -17,7 +17,7 @@ namespace MELROLIX.Core.security
 
             try
             {
-                key = System.Text.Encoding.UTF8.GetBytes(sEncryptionKey.PadLeft(8));
+                byte[] key = System.Text.Encoding.UTF8.GetBytes(sEncryptionKey.PadLeft(8));
                 DESCryptoServiceProvider des = new DESCryptoServiceProvider();
                 inputByteArray = Convert.FromBase64String(stringToDecrypt);
                 MemoryStream ms = new MemoryStream();
@@ -29,7 +29,9 @@ namespace MELROLIX.Core.security
             }//end try
             catch(Exception e)
             {
-                return e.Message;
+                // A wrong key, damaged input or a key DES cannot take gives no text.
+                main.sError = e.Message.ToString();
+                return null;
             }//end catch
         }//end Decrypt
 
@@ -42,7 +44,7 @@ namespace MELROLIX.Core.security
         {
             try
             {
-                key = System.Text.Encoding.UTF8.GetBytes(SEncryptionKey.PadLeft(8));
+                byte[] key = System.Text.Encoding.UTF8.GetBytes(SEncryptionKey.PadLeft(8));
                 DESCryptoServiceProvider des =  new DESCryptoServiceProvider();
                 byte[] inputByteArray = Encoding.UTF8.GetBytes(stringToEncrypt);
 				MemoryStream ms = new MemoryStream();
@@ -53,7 +55,8 @@ namespace MELROLIX.Core.security
 			}//end try
 			catch(Exception e)
             {
-                return e.Message;
+                main.sError = e.Message.ToString();
+                return null;
             }//end catch
         }//end Encrypt
 

@@ -12,11 +12,13 @@ namespace MELROLIX.Core.xml
         {
             try
             {
-                XmlTextWriter textWriter = new XmlTextWriter(XMLFile, System.Text.Encoding.UTF8);
-                textWriter.WriteStartElement(MainElement, "");
-                textWriter.WriteComment(MainElement.ToString() + " " + Comment.ToString());
-                textWriter.WriteEndElement();
-                textWriter.Close();
+                using (XmlTextWriter textWriter = new XmlTextWriter(XMLFile, System.Text.Encoding.UTF8))
+                {
+                    textWriter.WriteStartElement(MainElement, "");
+                    textWriter.WriteComment(MainElement.ToString() + " " + Comment.ToString());
+                    textWriter.WriteEndElement();
+                    textWriter.Close();
+                }
             }//end try
             catch(Exception e)
             {
@@ -29,11 +31,13 @@ namespace MELROLIX.Core.xml
         {
             try
             {
-                XmlTextWriter textWriter = new XmlTextWriter(path + "\\" + XMLFile, System.Text.Encoding.UTF8);
-                textWriter.WriteStartElement(MainElement, "");
-                textWriter.WriteComment(MainElement.ToString() + " " + Comment.ToString());
-                textWriter.WriteEndElement();
-                textWriter.Close();
+                using (XmlTextWriter textWriter = new XmlTextWriter(path + "\\" + XMLFile, System.Text.Encoding.UTF8))
+                {
+                    textWriter.WriteStartElement(MainElement, "");
+                    textWriter.WriteComment(MainElement.ToString() + " " + Comment.ToString());
+                    textWriter.WriteEndElement();
+                    textWriter.Close();
+                }
             }//end try
             catch(Exception e)
             {
@@ -46,11 +50,13 @@ namespace MELROLIX.Core.xml
 		{
 			try
 			{
-				XmlTextWriter textWriter = new XmlTextWriter(XMLFile, System.Text.Encoding.UTF8);
-				textWriter.WriteStartElement(MainElement, "");
-				textWriter.WriteComment(MainElement.ToString() + " " + Comment.ToString());
-				textWriter.WriteEndElement();
-				textWriter.Close();
+				using (XmlTextWriter textWriter = new XmlTextWriter(XMLFile, System.Text.Encoding.UTF8))
+				{
+					textWriter.WriteStartElement(MainElement, "");
+					textWriter.WriteComment(MainElement.ToString() + " " + Comment.ToString());
+					textWriter.WriteEndElement();
+					textWriter.Close();
+				}
 				XmlDocument doc = new XmlDocument();
 				doc.Load(XMLFile);
 				XmlNode[] xEM = new XmlNode[parameters.Length];
@@ -78,11 +84,13 @@ namespace MELROLIX.Core.xml
 		{
 			try
 			{
-				XmlTextWriter textWriter = new XmlTextWriter(XMLFile, System.Text.Encoding.UTF8);
-				textWriter.WriteStartElement(MainElement, "");
-				textWriter.WriteComment(MainElement.ToString() + " " + Comment.ToString());
-				textWriter.WriteEndElement();
-				textWriter.Close();
+				using (XmlTextWriter textWriter = new XmlTextWriter(XMLFile, System.Text.Encoding.UTF8))
+				{
+					textWriter.WriteStartElement(MainElement, "");
+					textWriter.WriteComment(MainElement.ToString() + " " + Comment.ToString());
+					textWriter.WriteEndElement();
+					textWriter.Close();
+				}
 				XmlDocument doc = new XmlDocument();
 				doc.Load(XMLFile);
 				XmlNode[] xEM = new XmlNode[parameters.Length];

@@ -72,7 +72,9 @@ namespace MELROLIX.Core.db.mssql
                         {
                             reader.Read();
 
-                            serverPath = reader.GetSqlString(0).Value;
+                            // The path is the column before the transaction context, as in
+                            // the select example, where Description comes first.
+                            serverPath = reader.GetSqlString(filestreamTransactionContextLocation - 1).Value;
                             serverTxn = reader.GetSqlBinary(filestreamTransactionContextLocation).Value;
                             reader.Close();
                         }
@@ -92,7 +94,10 @@ namespace MELROLIX.Core.db.mssql
 
             using (SqlFileStream sqlFS = new SqlFileStream(filePath, txnToken, FileAccess.Read))
             {
-                image = Image.FromStream(sqlFS);
+                // The image keeps reading its stream, so it gets a copy that stays open with it.
+                MemoryStream imageStream = new MemoryStream();
+                sqlFS.CopyTo(imageStream);
+                image = Image.FromStream(imageStream);
                 sqlFS.Close();
             }
 

@@ -35,15 +35,15 @@ namespace MELROLIX.Core.db.oracle
 			string m_password, 
 			string m_serviceName)
 		{
-			// Placeholders are replaced in turn, so a value that contains a later placeholder
-			// word, such as a user containing "PASSWORD", gets altered.
+			// Placeholders are replaced in turn, each with its key in front, so a value that
+			// contains a later placeholder word, such as a user containing "PASSWORD", is kept.
 			string connectionString
 				= "User Id=USERID;Password=PASSWORD;Data Source=(DESCRIPTION=(ADDRESS=(PROTOCOL=TCP)(HOST=FQDNSERVERNAME)(PORT=PORTNUMBER))(CONNECT_DATA=(SERVER = DEDICATED) (SERVICE_NAME = SSSERVICENAME)));";
-			connectionString = connectionString.Replace("USERID", m_user);
-			connectionString = connectionString.Replace("PASSWORD", m_password);
-			connectionString = connectionString.Replace("FQDNSERVERNAME", m_server);
-			connectionString = connectionString.Replace("PORTNUMBER", m_port);
-			connectionString = connectionString.Replace("SSSERVICENAME", m_serviceName);
+			connectionString = connectionString.Replace("User Id=USERID;", "User Id=" + m_user + ";");
+			connectionString = connectionString.Replace(";Password=PASSWORD;", ";Password=" + m_password + ";");
+			connectionString = connectionString.Replace("(HOST=FQDNSERVERNAME)", "(HOST=" + m_server + ")");
+			connectionString = connectionString.Replace("(PORT=PORTNUMBER)", "(PORT=" + m_port + ")");
+			connectionString = connectionString.Replace("(SERVICE_NAME = SSSERVICENAME)", "(SERVICE_NAME = " + m_serviceName + ")");
 			return connectionString;
 		}
 	}

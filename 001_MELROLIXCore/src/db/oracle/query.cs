@@ -47,7 +47,8 @@ namespace MELROLIX.Core.db.oracle
 
 
 
-                return dataTable.Rows[0][0].ToString();
+                // No row gives no value.
+                return dataTable.Rows.Count > 0 ? dataTable.Rows[0][0].ToString() : null;
 
             }
             catch (OracleException ex)
@@ -81,8 +82,9 @@ namespace MELROLIX.Core.db.oracle
                 oraDa.Fill(ds, _Namespace);
                 return ds;
             }
-            catch (OracleException)
+            catch (OracleException ex)
             {
+                main.sError = ex.Message.ToString();
                 return null;
 
             }
@@ -106,8 +108,9 @@ namespace MELROLIX.Core.db.oracle
                 oraDa.Fill(dataTable);
                 return dataTable;
             }
-            catch (OracleException)
+            catch (OracleException ex)
             {
+                main.sError = ex.Message.ToString();
                 return null;
 
             }
@@ -130,8 +133,9 @@ namespace MELROLIX.Core.db.oracle
                 oraDa.Fill(dataTable);
                 return dataTable;
             }
-            catch (OracleException)
+            catch (OracleException ex)
             {
+                main.sError = ex.Message.ToString();
                 return null;
 
             }
@@ -340,10 +344,11 @@ namespace MELROLIX.Core.db.oracle
                 cmd.Connection = con;
                 cmd.CommandText = ProcedureName;
                 cmd.CommandType = CommandType.StoredProcedure;
+                // Parameters bind by position, and a function's return value comes first.
+                cmd.Parameters.Add("return_value", OracleDbType.Varchar2, 4000).Direction = ParameterDirection.ReturnValue;
+
                 for (int i = 0; i < Parameters.Length; i++)
                 { cmd.Parameters.Add(Parameters[i].ToString(), DataTypes[i]).Value = Values[i].ToString(); }
-
-                cmd.Parameters.Add("return_value", OracleDbType.Varchar2, 4000).Direction = ParameterDirection.ReturnValue;
 
                 try
                 {

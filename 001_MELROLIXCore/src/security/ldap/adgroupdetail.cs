@@ -26,14 +26,16 @@ namespace MELROLIX.Core.security.ldap
 			}
 			ArrayList userlist = new ArrayList();
 
-			DirectoryEntry entry = new DirectoryEntry("LDAP://CN=" + GroupName + ",OU=Groups" + strDistName);
-			foreach (string member in entry.Properties["member"])
+			using (DirectoryEntry entry = new DirectoryEntry("LDAP://CN=" + GroupName + ",OU=Groups" + strDistName))
 			{
-				// Each member value is a distinguished name; the first comma-separated part is
-				// kept and its first three characters ("CN=") are dropped, so a name containing an
-				// escaped comma comes back cut short.
-				string[] Split = member.Split(new Char[] { ',' });
-				userlist.Add(Split[0].ToString().Remove(0,3));
+				foreach (string member in entry.Properties["member"])
+				{
+					// Each member value is a distinguished name; the first comma-separated part is
+					// kept and its first three characters ("CN=") are dropped, so a name containing
+					// an escaped comma comes back cut short.
+					string[] Split = member.Split(new Char[] { ',' });
+					userlist.Add(Split[0].ToString().Remove(0,3));
+				}
 			}
 			return userlist;
 		}
@@ -61,8 +63,8 @@ namespace MELROLIX.Core.security.ldap
 		}
 
 		/// <summary>
-		/// The domain argument is not passed to the PrincipalContext, so credentials are checked
-		/// against the domain of the current machine.
+		/// Checks the credentials against the given domain. An empty password is refused, since a
+		/// bind with it would be anonymous and succeed.
 		/// </summary>
 		public static bool LDAPVerification(string uname, string passwd, string domain)
 		{
@@ -70,7 +72,12 @@ namespace MELROLIX.Core.security.ldap
 			string domainAddress = domain;
 			bool authenticated = false;
 
-			using (var pc = new PrincipalContext(ContextType.Domain))
+			if (string.IsNullOrEmpty(passwd))
+			{
+				return false;
+			}
+
+			using (var pc = new PrincipalContext(ContextType.Domain, domainAddress))
 			{
 				authenticated = pc.ValidateCredentials(uname, passwd);
 			}

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Text;
 using System.Security.Cryptography;
 
@@ -150,10 +151,10 @@ namespace MELROLIX.Core.security.s2ml
             StringBuilder returnVal = new StringBuilder(400);
 			returnVal.Append("<").Append(NAME_ASSERTION_TAG).Append(">");
 			returnVal.Append("<").Append(ID_TAG).Append(">");
-			returnVal.Append(_clientID);
+			returnVal.Append(SecurityElement.Escape(_clientID));
 			returnVal.Append("</").Append(ID_TAG).Append(">");
 			returnVal.Append("<").Append(ISSUER_TAG).Append(">");
-			returnVal.Append(_issuer);
+			returnVal.Append(SecurityElement.Escape(_issuer));
 			returnVal.Append("</").Append(ISSUER_TAG).Append(">");
 
             returnVal.Append("<").Append(DATE_TAG).Append(">");		//Normal Return Date
@@ -165,12 +166,12 @@ namespace MELROLIX.Core.security.s2ml
 			returnVal.Append(_authType);
 			returnVal.Append("</").Append(AUTH_TYPE_TAG).Append(">");
 			returnVal.Append("<").Append(IDENTITY_TOKEN_TAG).Append(">");
-			returnVal.Append(_identityToken);
+			returnVal.Append(SecurityElement.Escape(_identityToken));
 			returnVal.Append("</").Append(IDENTITY_TOKEN_TAG).Append(">");
 			returnVal.Append("</").Append(AUTH_DATA_TAG).Append(">");
 			returnVal.Append("<").Append(EXIT_URL_TAG).Append(">");
 			if (_exitURL != null)
-				returnVal.Append(_exitURL);
+				returnVal.Append(SecurityElement.Escape(_exitURL));
 			returnVal.Append("</").Append(EXIT_URL_TAG).Append(">");
 			returnVal.Append("<").Append(END_REASON_NEED_TAG).Append(">");
 			if (_exitURL != null)
