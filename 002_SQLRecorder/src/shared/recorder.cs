@@ -526,7 +526,7 @@ namespace SQLRecorder.shared {
             // Each call appends another "CustomTableStyle" definition and an empty table with no
             // rows.
             using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(filePath, true)) {
-                // Create the document body
+                // The document body
                 MainDocumentPart mainPart = wordDocument.MainDocumentPart;
                 Body body = mainPart.Document.Body;
                 Word.Table table = new Word.Table();
