@@ -10,7 +10,6 @@ namespace MELROLIX.Core.security
     {
         private static byte[] IV = new byte[8] {0x12, 0x34, 0x56, 0x78, 0x90, 
             0xab, 0xcd, 0xef};
-        private static byte[] key = new byte[0];
         public static string Decrypt(string stringToDecrypt, string sEncryptionKey)
         {
             byte[] inputByteArray= new byte[stringToDecrypt.Length + 1];;

@@ -417,8 +417,8 @@ namespace SQLRecorder.shared {
 
                     // Create a TableProperties object and specify its border information.
                     Word.TableProperties tblProp = new Word.TableProperties(
-
                         new Word.TableStyle() { Val = "LightGrid-Accent4" },
+
                         new Word.TableBorders(
                             new Word.TopBorder() {
                                 Val = new EnumValue<BorderValues>(BorderValues.Single),
