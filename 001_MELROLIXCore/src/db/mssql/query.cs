@@ -14,7 +14,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "select * from " + comparison.TableRows.QuoteName(DatabaseTable);
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
                 nsda.Fill(dt);
@@ -32,7 +31,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "select " + Columns + " from " + comparison.TableRows.QuoteName(DatabaseTable);
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
                 nsda.Fill(dt);
@@ -49,10 +47,7 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
-
-                String nsSql = query;
-                SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
+                SqlDataAdapter nsda = new SqlDataAdapter(query, sConnectionString);
                 nsda.Fill(dt);
                 return dt;
             }
@@ -68,7 +63,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT    clmns.name AS [Name],   'Server[@Name=' + quotename(CAST(serverproperty(N'Servername') AS sysname),'''') + ']' + '/Database[@Name=' + quotename(db_name(),'''') + ']' + '/Table[@Name=' + quotename(tbl.name,'''') + ' and @Schema=' + quotename(SCHEMA_NAME(tbl.schema_id),'''') + ']' + '/Column[@Name=' + quotename(clmns.name,'''') + ']' AS [Urn],   CAST(ISNULL(cik.index_column_id, 0) AS bit) AS [InPrimaryKey],   CAST(ISNULL((select TOP 1 1 from sys.foreign_key_columns AS colfk where colfk.parent_column_id = clmns.column_id and colfk.parent_object_id = clmns.object_id), 0) AS bit) AS [IsForeignKey],   usrt.name AS [DataType],   ISNULL(baset.name, N'') AS [SystemType],   CAST(CASE WHEN baset.name IN (N'nchar', N'nvarchar') AND clmns.max_length <> -1 THEN clmns.max_length/2 ELSE clmns.max_length END AS int) AS [Length],   CAST(clmns.precision AS int) AS [NumericPrecision],   CAST(clmns.scale AS int) AS [NumericScale],   clmns.is_nullable AS [Nullable],   clmns.is_computed AS [Computed],   ISNULL(s2clmns.name, N'') AS [XmlSchemaNamespaceSchema],   ISNULL(xscclmns.name, N'') AS [XmlSchemaNamespace],   ISNULL( (case clmns.is_xml_document when 1 then 2 else 1 end), 0) AS [XmlDocumentConstraint]   FROM   sys.tables AS tbl   INNER JOIN sys.all_columns AS clmns ON clmns.object_id=tbl.object_id   LEFT OUTER JOIN sys.indexes AS ik ON ik.object_id = clmns.object_id and 1=ik.is_primary_key   LEFT OUTER JOIN sys.index_columns AS cik ON cik.index_id = ik.index_id and cik.column_id = clmns.column_id and cik.object_id = clmns.object_id and 0 = cik.is_included_column   LEFT OUTER JOIN sys.types AS usrt ON usrt.user_type_id = clmns.user_type_id   LEFT OUTER JOIN sys.types AS baset ON baset.user_type_id = clmns.system_type_id and baset.user_type_id = baset.system_type_id   LEFT OUTER JOIN sys.xml_schema_collections AS xscclmns ON xscclmns.xml_collection_id = clmns.xml_collection_id   LEFT OUTER JOIN sys.schemas AS s2clmns ON s2clmns.schema_id = xscclmns.schema_id   WHERE   (tbl.name=@TableName and SCHEMA_NAME(tbl.schema_id)=N'dbo')   ORDER BY   clmns.column_id ASC";
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
                 nsda.SelectCommand.Parameters.AddWithValue("@TableName", TableName ?? "");
@@ -86,7 +80,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt_ret = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT Name, Database_ID, Create_Date,Collation_Name FROM sys.databases";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -104,7 +97,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt_ret = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT * FROM sys.TABLES ";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -122,7 +114,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt_ret = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT OBJ.NAME,COUNT(*) as [ColumnCounts] \r\nFROM SYS.COLUMNS COL,SYS.OBJECTS OBJ \r\nWHERE OBJ.OBJECT_iD = COL.OBJECT_ID \r\nAND TYPE = 'U'\r\nGROUP BY OBJ.NAME";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -140,7 +131,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt_ret = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT * FROM SYS.COLUMNS \r\nWHERE OBJECT_ID = OBJECT_ID(@Table)";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -159,7 +149,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt_ret = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT * FROM sys.objects ";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -177,7 +166,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt_ret = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "Select * from sys.indexes where name = @IndexName";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -196,7 +184,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt_ret = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "Select * from sys.indexes";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -214,7 +201,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt_ret = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT\r\nNULL AS [text],\r\nISNULL(smsp.definition, ssmsp.definition) AS [Definition]\r\nFROM\r\nsys.all_objects AS sp\r\nLEFT OUTER JOIN sys.sql_modules AS smsp ON smsp.object_id = sp.object_id\r\nLEFT OUTER JOIN sys.system_sql_modules AS ssmsp ON ssmsp.object_id = sp.object_id\r\nWHERE\r\n(sp.type = N'P' OR sp.type = N'RF' OR sp.type='PC')and(sp.name=@ProcedureName )";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -233,7 +219,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt_ret = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT\r\nNULL AS [text],\r\nISNULL(smsp.definition, ssmsp.definition) AS [Definition]\r\nFROM\r\nsys.all_objects AS sp\r\nLEFT OUTER JOIN sys.sql_modules AS smsp ON smsp.object_id = sp.object_id\r\nLEFT OUTER JOIN sys.system_sql_modules AS ssmsp ON ssmsp.object_id = sp.object_id\r\nWHERE\r\n(sp.type = N'TR')and(sp.name=@TriggerName )";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -252,7 +237,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt_ret = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT\r\nNULL AS [text],\r\nISNULL(smsp.definition, ssmsp.definition) AS [Definition]\r\nFROM\r\nsys.all_objects AS sp\r\nLEFT OUTER JOIN sys.sql_modules AS smsp ON smsp.object_id = sp.object_id\r\nLEFT OUTER JOIN sys.system_sql_modules AS ssmsp ON ssmsp.object_id = sp.object_id\r\nWHERE\r\n(sp.type = N'FN' OR sp.type = N'TF' OR sp.type = N'IF' )and(sp.name=@FunctionName )";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -271,7 +255,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt_ret = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT\r\nNULL AS [text],\r\nISNULL(smsp.definition, ssmsp.definition) AS [Definition]\r\nFROM\r\nsys.all_objects AS sp\r\nLEFT OUTER JOIN sys.sql_modules AS smsp ON smsp.object_id = sp.object_id\r\nLEFT OUTER JOIN sys.system_sql_modules AS ssmsp ON ssmsp.object_id = sp.object_id\r\nWHERE\r\n(sp.type = N'V')and(sp.name=@ViewName )";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -290,7 +273,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt_ret = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT 'Server[@Name=' + quotename(CAST(serverproperty(N'Servername') AS sysname),'''') + ']' + '/Database[@Name=' + quotename(db_name(),'''') + ']' + \r\n'/Table[@Name=' + quotename(tbl.name,'''') + ' and @Schema=' + quotename(SCHEMA_NAME(tbl.schema_id),'''') + ']' AS [Urn],\r\ntbl.name AS [Name],\r\nSCHEMA_NAME(tbl.schema_id) AS [Schema],\r\nCAST(\r\n case \r\nwhen tbl.is_ms_shipped = 1 then 1\r\nwhen (\r\nselect \r\nmajor_id \r\nfrom \r\nsys.extended_properties \r\n        where \r\nmajor_id = tbl.object_id and \r\nminor_id = 0 and \r\nclass = 1 and \r\nname = N'microsoft_database_tools_support') \r\nis not null then 1\r\nelse 0\r\nend  \r\n AS bit) AS [IsSystemObject],\r\ntbl.create_date AS [CreateDate]\r\nFROM\r\nsys.tables AS tbl\r\nWHERE\r\n(CAST(\r\ncase \r\nwhen tbl.is_ms_shipped = 1 then 1\r\nwhen (\r\n select \r\n   major_id \r\n from \r\n     sys.extended_properties \r\n where \r\n    major_id = tbl.object_id and \r\n   minor_id = 0 and \r\n   class = 1 and \r\n   name = N'microsoft_database_tools_support') \r\nis not null then 1\r\n else 0\r\nend         \r\nAS bit)=0)\r\nORDER BY\r\n[Schema] ASC,[Name] ASC";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -308,7 +290,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt_ret = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT 'Server[@Name=' + quotename(CAST(serverproperty(N'Servername') AS sysname),'''') + ']' + '/Collation[@Name=' + quotename(cl.name,'''') + ']' AS \r\n[Urn],\r\ncl.name AS [Name],\r\nCAST(COLLATIONPROPERTY(name, 'CodePage') AS int) AS [CodePage],\r\nCAST(COLLATIONPROPERTY(name, 'LCID') AS int) AS [LocaleID],\r\nCAST(COLLATIONPROPERTY(name, 'ComparisonStyle') AS int) AS [ComparisonStyle],\r\ncl.description AS [Description]\r\nFROM\r\nsys.fn_helpcollations() cl\r\nORDER BY\r\n[Name] ASC";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -326,7 +307,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 DataTable dt_ret = new DataTable();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = " \r\ndeclare @RegPathParams sysname\r\ndeclare @Arg sysname\r\ndeclare @Param sysname\r\ndeclare @MasterPath nvarchar(512)\r\ndeclare @LogPath nvarchar(512)\r\ndeclare @ErrorLogPath nvarchar(512)\r\ndeclare @n int\r\nselect @n=0\r\nselect @RegPathParams=N'Software\\Microsoft\\MSSQLServer\\MSSQLServer'+'\\Parameters'\r\nselect @Param='dummy'\r\nwhile(not @Param is null)\r\nbegin\r\n\tselect @Param=null\r\n\tselect @Arg='SqlArg'+convert(nvarchar,@n)\r\n\texec master.dbo.xp_instance_regread N'HKEY_LOCAL_MACHINE', @RegPathParams, @Arg, @Param OUTPUT\r\n\tif(@Param like '-d%')\r\n\tbegin\r\n\t\tselect @Param=substring(@Param, 3, 255)\r\n\t\tselect @MasterPath=substring(@Param, 1, len(@Param) - charindex('\\', reverse(@Param)))\r\n\tend\r\n\telse if(@Param like '-l%')\r\n\tbegin\r\n\t\tselect @Param=substring(@Param, 3, 255)\r\n\t\tselect @LogPath=substring(@Param, 1, len(@Param) - charindex('\\', reverse(@Param)))\r\n\tend\r\n\telse if(@Param like '-e%')\r\n\tbegin\r\n\t\tselect @Param=substring(@Param, 3, 255)\r\n\t\tselect @ErrorLogPath=substring(@Param, 1, len(@Param) - charindex('\\', reverse(@Param)))\r\n\tend\r\n\t\r\n\tselect @n=@n+1\r\nend\r\ndeclare @SmoRoot nvarchar(512)\r\nexec master.dbo.xp_instance_regread N'HKEY_LOCAL_MACHINE', N'SOFTWARE\\Microsoft\\MSSQLServer\\Setup', N'SQLPath', \r\n@SmoRoot OUTPUT\r\nSELECT\r\nCAST(case when 'a' <> 'A' then 1 else 0 end AS bit) AS [IsCaseSensitive],\r\nCAST(FULLTEXTSERVICEPROPERTY('IsFullTextInstalled') AS bit) AS [IsFullTextInstalled],\r\n@LogPath AS [MasterDBLogPath],\r\n@MasterPath AS [MasterDBPath],\r\n@ErrorLogPath AS [ErrorLogPath],\r\n@@MAX_PRECISION AS [MaxPrecision],\r\n@SmoRoot AS [RootDirectory],\r\nSERVERPROPERTY(N'ProductVersion') AS [VersionString],\r\nCAST(SERVERPROPERTY(N'MachineName') AS sysname) AS [NetName],\r\nCAST(SERVERPROPERTY(N'Edition') AS sysname) AS [Edition],\r\nCAST(SERVERPROPERTY(N'ProductLevel') AS sysname) AS [ProductLevel],\r\nCAST(SERVERPROPERTY('IsClustered') AS bit) AS [IsClustered],\r\nCAST(SERVERPROPERTY('IsSingleUser') AS bit) AS [IsSingleUser],\r\nCAST(SERVERPROPERTY('EngineEdition') AS int) AS [EngineEdition],\r\nconvert(sysname, serverproperty(N'collation')) AS [Collation]\r\n";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -344,7 +324,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 string ret_Script = "";
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT\r\nNULL AS [text],\r\nISNULL(smsp.definition, ssmsp.definition) AS [Definition]\r\nFROM\r\nsys.all_objects AS sp\r\nLEFT OUTER JOIN sys.sql_modules AS smsp ON smsp.object_id = sp.object_id\r\nLEFT OUTER JOIN sys.system_sql_modules AS ssmsp ON ssmsp.object_id = sp.object_id\r\nWHERE\r\n(sp.type = N'P' OR sp.type = N'RF' OR sp.type='PC')and(sp.name=@ProcedureName )";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -365,7 +344,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 string ret_Script = "";
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT\r\nNULL AS [text],\r\nISNULL(smsp.definition, ssmsp.definition) AS [Definition]\r\nFROM\r\nsys.all_objects AS sp\r\nLEFT OUTER JOIN sys.sql_modules AS smsp ON smsp.object_id = sp.object_id\r\nLEFT OUTER JOIN sys.system_sql_modules AS ssmsp ON ssmsp.object_id = sp.object_id\r\nWHERE\r\n(sp.type = N'TR' )and(sp.name=@TriggerName )";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -386,7 +364,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 string ret_Script = "";
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT\r\nNULL AS [text],\r\nISNULL(smsp.definition, ssmsp.definition) AS [Definition]\r\nFROM\r\nsys.all_objects AS sp\r\nLEFT OUTER JOIN sys.sql_modules AS smsp ON smsp.object_id = sp.object_id\r\nLEFT OUTER JOIN sys.system_sql_modules AS ssmsp ON ssmsp.object_id = sp.object_id\r\nWHERE\r\n(sp.type = N'FN' OR sp.type = N'TF' OR sp.type = N'IF' )and(sp.name=@FunctionName )";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -407,7 +384,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 string ret_Script = "";
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT\r\nNULL AS [text],\r\nISNULL(smsp.definition, ssmsp.definition) AS [Definition]\r\nFROM\r\nsys.all_objects AS sp\r\nLEFT OUTER JOIN sys.sql_modules AS smsp ON smsp.object_id = sp.object_id\r\nLEFT OUTER JOIN sys.system_sql_modules AS ssmsp ON ssmsp.object_id = sp.object_id\r\nWHERE\r\n(sp.type = N'V'  )and(sp.name=@ViewName )";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -440,9 +416,7 @@ namespace MELROLIX.Core.db.mssql
                 }
                 else
                 {
-                    String create_connString = sConnectionString;
-
-                    using (SqlConnection cn = new SqlConnection(create_connString))
+                    using (SqlConnection cn = new SqlConnection(sConnectionString))
                     {
                         SqlCommand cmd = new SqlCommand(
                            "CREATE DATABASE " + QuoteIdentifier(sDatabaseName) + ";",
@@ -478,9 +452,7 @@ namespace MELROLIX.Core.db.mssql
                 }
                 else
                 {
-                    String drop_connString = sConnectionString;
-
-                    using (SqlConnection cn = new SqlConnection(drop_connString))
+                    using (SqlConnection cn = new SqlConnection(sConnectionString))
                     {
                         SqlCommand cmd = new SqlCommand(
                            "IF EXISTS (SELECT name FROM sys.databases where name = @DatabaseName) DROP DATABASE " + QuoteIdentifier(sDatabaseName) + ";",
@@ -516,9 +488,7 @@ namespace MELROLIX.Core.db.mssql
                 }
                 else
                 {
-                    String create_connString = sConnectionString;
-
-                    using (SqlConnection cn = new SqlConnection(create_connString))
+                    using (SqlConnection cn = new SqlConnection(sConnectionString))
                     {
                         SqlCommand cmd = new SqlCommand(
                            "CREATE TABLE " + QuoteIdentifier(TableName) + " (" + sParameters + ")", cn);
@@ -553,9 +523,7 @@ namespace MELROLIX.Core.db.mssql
                 }
                 else
                 {
-                    String drop_connString = sConnectionString;
-
-                    using (SqlConnection cn = new SqlConnection(drop_connString))
+                    using (SqlConnection cn = new SqlConnection(sConnectionString))
                     {
                         SqlCommand cmd = new SqlCommand(
                            "IF EXISTS (SELECT name FROM sys.objects where name = @TableName) DROP TABLE " + QuoteIdentifier(sTable) + ";",
@@ -578,12 +546,11 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                string m_connString = sConnectionString;
                 // sData holds the values in column order, separated by commas; each is sent as a
                 // parameter, so a value itself cannot hold a comma.
                 string[] values = (sData ?? "").Split(',');
                 string m_insertRows = "INSERT INTO " + sTable + "(" + sColumnNames + ")values(" + string.Join(",", values.Select((v, i) => "@p" + i)) + ")";
-                using (SqlConnection nsconn = new SqlConnection(m_connString))
+                using (SqlConnection nsconn = new SqlConnection(sConnectionString))
                 {
                     SqlCommand nscomm = new SqlCommand();
                     nscomm.CommandType = CommandType.Text;
@@ -606,14 +573,13 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                string m_connString = sConnectionString;
-                string m_insertRows = "UPDATE " + sTable + " set " + sUpdateColumn + " = @NewValue where " + QueryColumn + " = @OldValue";
-                SqlConnection nsconn = new SqlConnection(m_connString);
+                string m_statement = "UPDATE " + sTable + " set " + sUpdateColumn + " = @NewValue where " + QueryColumn + " = @OldValue";
+                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 nsconn.InfoMessage += new SqlInfoMessageEventHandler(nsconn_InfoMessage);
                 nsconn.FireInfoMessageEventOnUserErrors = false;
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
-                nscomm.CommandText = m_insertRows;
+                nscomm.CommandText = m_statement;
                 nscomm.Parameters.AddWithValue("@NewValue", NewValue ?? "");
                 nscomm.Parameters.AddWithValue("@OldValue", OldValue ?? "");
                 nscomm.Connection = nsconn;
@@ -631,14 +597,13 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                string m_connString = sConnectionString;
-                string m_insertRows = "UPDATE " + sTable + " " + SetStatements + " where " + sWhereQuery;
-                SqlConnection nsconn = new SqlConnection(m_connString);
+                string m_statement = "UPDATE " + sTable + " " + SetStatements + " where " + sWhereQuery;
+                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 nsconn.InfoMessage += new SqlInfoMessageEventHandler(nsconn_InfoMessage);
                 nsconn.FireInfoMessageEventOnUserErrors = false;
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
-                nscomm.CommandText = m_insertRows;
+                nscomm.CommandText = m_statement;
                 nscomm.Connection = nsconn;
                 nsconn.Open();
                 nscomm.ExecuteNonQuery();
@@ -654,12 +619,11 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                string m_connString = sConnectionString;
-                string m_insertRows = "DELETE " + sTable + " where " + sColumnNames + "=@Data ";
-                SqlConnection nsconn = new SqlConnection(m_connString);
+                string m_statement = "DELETE " + sTable + " where " + sColumnNames + "=@Data ";
+                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
-                nscomm.CommandText = m_insertRows;
+                nscomm.CommandText = m_statement;
                 nscomm.Parameters.AddWithValue("@Data", sData ?? "");
                 nscomm.Connection = nsconn;
                 nsconn.Open();
@@ -676,12 +640,11 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                string m_connString = sConnectionString;
-                string m_insertRows = "DELETE " + sTable;
-                SqlConnection nsconn = new SqlConnection(m_connString);
+                string m_statement = "DELETE " + sTable;
+                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
-                nscomm.CommandText = m_insertRows;
+                nscomm.CommandText = m_statement;
                 nscomm.Connection = nsconn;
                 nsconn.Open();
                 nscomm.ExecuteNonQuery();
@@ -701,11 +664,11 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                string m_insertRows = "Alter table " + sTableName + " ADD " + sColumnName + " " + sDataType;
+                string m_statement = "Alter table " + sTableName + " ADD " + sColumnName + " " + sDataType;
                 SqlConnection nsconn = new SqlConnection(sConnectionString);
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
-                nscomm.CommandText = m_insertRows;
+                nscomm.CommandText = m_statement;
                 nscomm.Connection = nsconn;
                 nsconn.Open();
                 nscomm.ExecuteNonQuery();
@@ -723,11 +686,11 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                string m_insertRows = "Alter table " + sTableName + " DROP COLUMN  " + sColumnName + " ";
+                string m_statement = "Alter table " + sTableName + " DROP COLUMN  " + sColumnName + " ";
                 SqlConnection nsconn = new SqlConnection(sConnectionString);
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
-                nscomm.CommandText = m_insertRows;
+                nscomm.CommandText = m_statement;
                 nscomm.Connection = nsconn;
                 nsconn.Open();
                 nscomm.ExecuteNonQuery();
@@ -745,11 +708,11 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                string m_insertRows = "Alter table " + sTableName + " ALTER COLUMN " + sColumnName + " " + sDataType;
+                string m_statement = "Alter table " + sTableName + " ALTER COLUMN " + sColumnName + " " + sDataType;
                 SqlConnection nsconn = new SqlConnection(sConnectionString);
                 SqlCommand nscomm = new SqlCommand();
                 nscomm.CommandType = CommandType.Text;
-                nscomm.CommandText = m_insertRows;
+                nscomm.CommandText = m_statement;
                 nscomm.Connection = nsconn;
                 nsconn.Open();
                 nscomm.ExecuteNonQuery();
@@ -776,13 +739,11 @@ namespace MELROLIX.Core.db.mssql
                 nscomm.Connection = nsconn;
                 if (Unique)
                 {
-                    String Mcommand = "CREATE UNIQUE INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ")";
-                    nscomm.CommandText = Mcommand;
+                    nscomm.CommandText = "CREATE UNIQUE INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ")";
                 }
                 else
                 {
-                    String Mcommand = "CREATE INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ")";
-                    nscomm.CommandText = Mcommand;
+                    nscomm.CommandText = "CREATE INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ")";
                 }
 
                 nsconn.Open();
@@ -810,13 +771,11 @@ namespace MELROLIX.Core.db.mssql
                 nscomm.Connection = nsconn;
                 if (Unique)
                 {
-                    String Mcommand = "CREATE UNIQUE INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ") WITH (" + WithParams + ")";
-                    nscomm.CommandText = Mcommand;
+                    nscomm.CommandText = "CREATE UNIQUE INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ") WITH (" + WithParams + ")";
                 }
                 else
                 {
-                    String Mcommand = "CREATE INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ") WITH (" + WithParams + ")";
-                    nscomm.CommandText = Mcommand;
+                    nscomm.CommandText = "CREATE INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ") WITH (" + WithParams + ")";
                 }
 
                 nsconn.Open();
@@ -844,13 +803,11 @@ namespace MELROLIX.Core.db.mssql
                 nscomm.Connection = nsconn;
                 if (Unique)
                 {
-                    String Mcommand = "CREATE UNIQUE INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ") INCLUDE (" + NonKeyColumns + ")";
-                    nscomm.CommandText = Mcommand;
+                    nscomm.CommandText = "CREATE UNIQUE INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ") INCLUDE (" + NonKeyColumns + ")";
                 }
                 else
                 {
-                    String Mcommand = "CREATE INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ") INCLUDE (" + NonKeyColumns + ")";
-                    nscomm.CommandText = Mcommand;
+                    nscomm.CommandText = "CREATE INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ") INCLUDE (" + NonKeyColumns + ")";
                 }
 
                 nsconn.Open();
@@ -877,8 +834,7 @@ namespace MELROLIX.Core.db.mssql
                 nscomm.CommandType = CommandType.Text;
                 nscomm.Connection = nsconn;
 
-                String Mcommand = "CREATE PRIMARY XML INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ")";
-                nscomm.CommandText = Mcommand;
+                nscomm.CommandText = "CREATE PRIMARY XML INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ")";
 
 
                 nsconn.Open();
@@ -905,8 +861,7 @@ namespace MELROLIX.Core.db.mssql
                 nscomm.CommandType = CommandType.Text;
                 nscomm.Connection = nsconn;
 
-                String Mcommand = "CREATE XML INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ") USING XML INDEX " + sPath + " FOR PATH";
-                nscomm.CommandText = Mcommand;
+                nscomm.CommandText = "CREATE XML INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ") USING XML INDEX " + sPath + " FOR PATH";
 
 
                 nsconn.Open();
@@ -936,14 +891,12 @@ namespace MELROLIX.Core.db.mssql
                 {
                     if (Clustered)
                     {
-                        String Mcommand = "CREATE UNIQUE CLUSTERED INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ")";
-                        nscomm.CommandText = Mcommand;
+                        nscomm.CommandText = "CREATE UNIQUE CLUSTERED INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ")";
 
                     }
                     else
                     {
-                        String Mcommand = "CREATE UNIQUE NONCLUSTERED INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ")";
-                        nscomm.CommandText = Mcommand;
+                        nscomm.CommandText = "CREATE UNIQUE NONCLUSTERED INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ")";
                     }
 
 
@@ -952,13 +905,11 @@ namespace MELROLIX.Core.db.mssql
                 {
                     if (Clustered)
                     {
-                        String Mcommand = "CREATE  CLUSTERED INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ")";
-                        nscomm.CommandText = Mcommand;
+                        nscomm.CommandText = "CREATE  CLUSTERED INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ")";
                     }
                     else
                     {
-                        String Mcommand = "CREATE  NONCLUSTERED INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ")";
-                        nscomm.CommandText = Mcommand;
+                        nscomm.CommandText = "CREATE  NONCLUSTERED INDEX " + sIndexName + " ON " + sTableName + " (" + sIndexColumnName + ")";
                     }
 
                 }
@@ -984,8 +935,7 @@ namespace MELROLIX.Core.db.mssql
                 nscomm.CommandType = CommandType.Text;
                 nscomm.Connection = nsconn;
 
-                String Mcommand = "IF EXISTS (SELECT name FROM sys.indexes where name = @IndexName) DROP INDEX " + comparison.TableRows.QuoteName(sIndexName) + " ON " + comparison.TableRows.QuoteName(sTableName) + " ";
-                nscomm.CommandText = Mcommand;
+                nscomm.CommandText = "IF EXISTS (SELECT name FROM sys.indexes where name = @IndexName) DROP INDEX " + comparison.TableRows.QuoteName(sIndexName) + " ON " + comparison.TableRows.QuoteName(sTableName) + " ";
                 nscomm.Parameters.AddWithValue("@IndexName", sIndexName ?? "");
 
 
@@ -1401,7 +1351,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 List<string> list = new List<string>();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT 'Server[@Name=' + quotename(CAST(serverproperty(N'Servername') AS sysname),'''') + ']' + '/Collation[@Name=' + quotename(cl.name,'''') + ']' AS \r\n[Urn],\r\ncl.name AS [Name],\r\nCAST(COLLATIONPROPERTY(name, 'CodePage') AS int) AS [CodePage],\r\nCAST(COLLATIONPROPERTY(name, 'LCID') AS int) AS [LocaleID],\r\nCAST(COLLATIONPROPERTY(name, 'ComparisonStyle') AS int) AS [ComparisonStyle],\r\ncl.description AS [Description]\r\nFROM\r\nsys.fn_helpcollations() cl\r\nORDER BY\r\n[Name] ASC";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);
@@ -1427,7 +1376,6 @@ namespace MELROLIX.Core.db.mssql
             try
             {
                 List<string> list = new List<string>();
-                SqlConnection nsconn = new SqlConnection(sConnectionString);
                 String nsSql = "SELECT 'Server[@Name=' + quotename(CAST(serverproperty(N'Servername') AS sysname),'''') + ']' + '/Collation[@Name=' + quotename(cl.name,'''') + ']' AS \r\n[Urn],\r\ncl.name AS [Name],\r\nCAST(COLLATIONPROPERTY(name, 'CodePage') AS int) AS [CodePage],\r\nCAST(COLLATIONPROPERTY(name, 'LCID') AS int) AS [LocaleID],\r\nCAST(COLLATIONPROPERTY(name, 'ComparisonStyle') AS int) AS [ComparisonStyle],\r\ncl.description AS [Description]\r\nFROM\r\nsys.fn_helpcollations() cl\r\nORDER BY\r\n[Name] ASC";
 
                 SqlDataAdapter nsda = new SqlDataAdapter(nsSql, sConnectionString);

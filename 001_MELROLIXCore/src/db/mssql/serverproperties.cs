@@ -19,7 +19,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 // The CATCH branch still produces one row with one column if the select fails at
                 // run time, so Rows[0][0] below has a cell to read whichever branch runs. Its
                 // alias "date" has no effect here because the cell is read by position.
@@ -63,7 +62,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'Collation')\r\n" +
                                                 "end try\r\n" +
@@ -89,7 +87,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'CollationID')\r\n" +
                                                 "end try\r\n" +
@@ -114,7 +111,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'ComparisonStyle')\r\n" +
                                                 "end try\r\n" +
@@ -140,7 +136,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'ComputerNamePhysicalNetBIOS')\r\n" +
                                                 "end try\r\n" +
@@ -166,7 +161,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'Edition')\r\n" +
                                                 "end try\r\n" +
@@ -191,7 +185,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'EditionID')\r\n" +
                                                 "end try\r\n" +
@@ -216,7 +209,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'EngineEdition')\r\n" +
                                                 "end try\r\n" +
@@ -242,7 +234,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'InstanceName')\r\n" +
                                                 "end try\r\n" +
@@ -268,7 +259,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'IsClustered')\r\n" +
                                                 "end try\r\n" +
@@ -294,7 +284,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'IsFullTextInstalled')\r\n" +
                                                 "end try\r\n" +
@@ -320,7 +309,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'IsIntegratedSecurityOnly')\r\n" +
                                                 "end try\r\n" +
@@ -345,7 +333,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'IsSingleUser')\r\n" +
                                                 "end try\r\n" +
@@ -371,7 +358,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'LCID')\r\n" +
                                                 "end try\r\n" +
@@ -396,7 +382,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'LicenseType')\r\n" +
                                                 "end try\r\n" +
@@ -422,7 +407,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'MachineName')\r\n" +
                                                 "end try\r\n" +
@@ -448,7 +432,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'NumLicenses')\r\n" +
                                                 "end try\r\n" +
@@ -474,7 +457,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'ProcessID')\r\n" +
                                                 "end try\r\n" +
@@ -500,7 +482,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'ProductVersion')\r\n" +
                                                 "end try\r\n" +
@@ -525,7 +506,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'ProductLevel')\r\n" +
                                                 "end try\r\n" +
@@ -551,7 +531,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'ResourceLastUpdateDateTime')\r\n" +
                                                 "end try\r\n" +
@@ -577,7 +556,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'ResourceVersion')\r\n" +
                                                 "end try\r\n" +
@@ -603,7 +581,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'ServerName')\r\n" +
                                                 "end try\r\n" +
@@ -628,7 +605,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'SqlCharSet')\r\n" +
                                                 "end try\r\n" +
@@ -653,7 +629,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'SqlCharSetName')\r\n" +
                                                 "end try\r\n" +
@@ -678,7 +653,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'SqlSortOrder')\r\n" +
                                                 "end try\r\n" +
@@ -703,7 +677,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'SqlSortOrderName')\r\n" +
                                                 "end try\r\n" +
@@ -728,7 +701,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'FilestreamShareName')\r\n" +
                                                 "end try\r\n" +
@@ -754,7 +726,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'FilestreamConfiguredLevel')\r\n" +
                                                 "end try\r\n" +
@@ -780,7 +751,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
                 string sql = "begin try\r\n" +
                                                 "select SERVERPROPERTY(N'FilestreamEffectiveLevel')\r\n" +
                                                 "end try\r\n" +

@@ -14,7 +14,6 @@ namespace MELROLIX.Core.db.mssql
         {
             try
             {
-                SqlConnection cnn = new SqlConnection(connectionstring);
 
                 string sql = "begin try\r\n" +
                                                 "select getdate() as date\r\n" +
