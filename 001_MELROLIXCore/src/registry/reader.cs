@@ -13,7 +13,7 @@ namespace MELROLIX.Core.registry
 		/// </summary>
 		public static string readLocalMachineRegistryKey(string keylocation, string keyname)
 		{
-			using (RegistryKey rkStore = (Registry.LocalMachine).OpenSubKey(keylocation))
+			using (RegistryKey rkStore = Registry.LocalMachine.OpenSubKey(keylocation))
 			{
 				return (string)rkStore?.GetValue(keyname);
 			}
@@ -21,14 +21,14 @@ namespace MELROLIX.Core.registry
 
 		public static string readClassesRootRegistryKey(string keylocation, string keyname)
 		{
-			using (RegistryKey rkStore = (Registry.ClassesRoot).OpenSubKey(keylocation))
+			using (RegistryKey rkStore = Registry.ClassesRoot.OpenSubKey(keylocation))
 			{
 				return (string)rkStore?.GetValue(keyname);
 			}
 		}
 		public static string readUsersRegistryKey(string keylocation, string keyname)
 		{
-			using (RegistryKey rkStore = (Registry.Users).OpenSubKey(keylocation))
+			using (RegistryKey rkStore = Registry.Users.OpenSubKey(keylocation))
 			{
 				return (string)rkStore?.GetValue(keyname);
 			}
@@ -36,14 +36,14 @@ namespace MELROLIX.Core.registry
 
 		public static string readCurrentUserRegistryKey(string keylocation, string keyname)
 		{
-			using (RegistryKey rkStore = (Registry.CurrentUser).OpenSubKey(keylocation))
+			using (RegistryKey rkStore = Registry.CurrentUser.OpenSubKey(keylocation))
 			{
 				return (string)rkStore?.GetValue(keyname);
 			}
 		}
 		public static string readCurrentConfigRegistryKey(string keylocation, string keyname)
 		{
-			using (RegistryKey rkStore = (Registry.CurrentConfig).OpenSubKey(keylocation))
+			using (RegistryKey rkStore = Registry.CurrentConfig.OpenSubKey(keylocation))
 			{
 				return (string)rkStore?.GetValue(keyname);
 			}
