@@ -24,9 +24,7 @@ namespace MELROLIX.Core.imghandler
 				return null;
 			MemoryStream mstream = new MemoryStream();
             img.Save(mstream, ImageFormat.Gif);
-            string base64Binary = "";
-			base64Binary =  Convert.ToBase64String(mstream.ToArray());
-			return base64Binary;
+            return Convert.ToBase64String(mstream.ToArray());
 		}
         public static string ConvertImageToBinaryJPEG(Image img)
         {
@@ -35,9 +33,7 @@ namespace MELROLIX.Core.imghandler
             MemoryStream mstream = new MemoryStream();
             // JPEG is lossy, so decoding the string does not give back the exact pixels.
             img.Save(mstream, ImageFormat.Jpeg);
-            string base64Binary = "";
-            base64Binary = Convert.ToBase64String(mstream.ToArray());
-            return base64Binary;
+            return Convert.ToBase64String(mstream.ToArray());
         }
         public static string ConvertImageToBinaryBMP(Image img)
         {
@@ -45,9 +41,7 @@ namespace MELROLIX.Core.imghandler
                 return null;
             MemoryStream mstream = new MemoryStream();
             img.Save(mstream, ImageFormat.Bmp);
-            string base64Binary = "";
-            base64Binary = Convert.ToBase64String(mstream.ToArray());
-            return base64Binary;
+            return Convert.ToBase64String(mstream.ToArray());
         }
         public static string ConvertImageToBinaryIcon(Image img)
         {
@@ -57,9 +51,7 @@ namespace MELROLIX.Core.imghandler
             // Saving as Icon or WMF depends on GDI+ encoders; when no encoder exists GDI+ may
             // write PNG or throw.
             img.Save(mstream, ImageFormat.Icon);
-            string base64Binary = "";
-            base64Binary = Convert.ToBase64String(mstream.ToArray());
-            return base64Binary;
+            return Convert.ToBase64String(mstream.ToArray());
         }
         public static string ConvertImageToBinaryTIFF(Image img)
         {
@@ -67,9 +59,7 @@ namespace MELROLIX.Core.imghandler
                 return null;
             MemoryStream mstream = new MemoryStream();
             img.Save(mstream, ImageFormat.Tiff);
-            string base64Binary = "";
-            base64Binary = Convert.ToBase64String(mstream.ToArray());
-            return base64Binary;
+            return Convert.ToBase64String(mstream.ToArray());
         }
         public static string ConvertImageToBinaryPNG(Image img)
         {
@@ -77,9 +67,7 @@ namespace MELROLIX.Core.imghandler
                 return null;
             MemoryStream mstream = new MemoryStream();
             img.Save(mstream, ImageFormat.Png);
-            string base64Binary = "";
-            base64Binary = Convert.ToBase64String(mstream.ToArray());
-            return base64Binary;
+            return Convert.ToBase64String(mstream.ToArray());
         }
         public static string ConvertImageToBinaryWMF(Image img)
         {
@@ -87,9 +75,7 @@ namespace MELROLIX.Core.imghandler
                 return null;
             MemoryStream mstream = new MemoryStream();
             img.Save(mstream, ImageFormat.Wmf);
-            string base64Binary = "";
-            base64Binary = Convert.ToBase64String(mstream.ToArray());
-            return base64Binary;
+            return Convert.ToBase64String(mstream.ToArray());
         }
         /// <summary>
         /// Returns null on bad Base64 or image data and leaves the message in main.sError with
@@ -100,11 +86,10 @@ namespace MELROLIX.Core.imghandler
 			try
 			{
                 Image retImg;
-				MemoryStream mStream = new MemoryStream();
 				byte[] pData = Convert.FromBase64String(m_base64Binary);
 				// The stream is left open because the image returned by Image.FromStream needs it
 				// for its whole life.
-				mStream = new MemoryStream(pData);
+				MemoryStream mStream = new MemoryStream(pData);
                 retImg = Image.FromStream(mStream);
 				return retImg;
 			}

@@ -32,8 +32,7 @@ namespace MELROLIX.Core.db.oracle
 
             try
             {
-                string oraSelectQuery = _query;
-                OracleCommand oraCommand = new OracleCommand(oraSelectQuery, connection)
+                OracleCommand oraCommand = new OracleCommand(_query, connection)
                 {
                     CommandType = CommandType.Text
                 };
@@ -69,8 +68,7 @@ namespace MELROLIX.Core.db.oracle
 
             try
             {
-                string oraSelectQuery = _query;
-                OracleCommand oraCommand = new OracleCommand(oraSelectQuery, connection)
+                OracleCommand oraCommand = new OracleCommand(_query, connection)
                 {
                     CommandType = CommandType.Text
                 };
@@ -101,9 +99,7 @@ namespace MELROLIX.Core.db.oracle
 
             try
             {
-                string oraSelectQuery = _query;
-
-                OracleDataAdapter oraDa = new OracleDataAdapter(oraSelectQuery, connection);
+                OracleDataAdapter oraDa = new OracleDataAdapter(_query, connection);
 
                 oraDa.Fill(dataTable);
                 return dataTable;
@@ -150,7 +146,6 @@ namespace MELROLIX.Core.db.oracle
                 {
                 };
 
-                OracleConnection connection = new OracleConnection(sConnectionString);
                 string oraSelectQuery = "select " + Columns + " from " + DatabaseTable;
 
                 OracleDataAdapter oraDa = new OracleDataAdapter(oraSelectQuery, sConnectionString);
