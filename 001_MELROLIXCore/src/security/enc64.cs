@@ -12,7 +12,7 @@ namespace MELROLIX.Core.security
             0xab, 0xcd, 0xef};
         public static string Decrypt(string stringToDecrypt, string sEncryptionKey)
         {
-            byte[] inputByteArray= new byte[stringToDecrypt.Length + 1];;
+            byte[] inputByteArray= new byte[stringToDecrypt.Length + 1];
 
             try
             {
@@ -23,8 +23,7 @@ namespace MELROLIX.Core.security
                 CryptoStream cs = new CryptoStream(ms, des.CreateDecryptor(key, IV), CryptoStreamMode.Write);
                 cs.Write(inputByteArray, 0 , inputByteArray.Length);
                 cs.FlushFinalBlock();
-                Encoding encoding = Encoding.UTF8;
-                return encoding.GetString(ms.ToArray());
+                return Encoding.UTF8.GetString(ms.ToArray());
             }//end try
             catch(Exception e)
             {

@@ -54,9 +54,9 @@ namespace MELROLIX.Core.security.common
 		{
 			DateTime dt = DateTime.Now;
 			dt = dt.ToUniversalTime();
-			// 621355968000000000 is the tick count of 1970-01-01; dividing by 10,000,000 ticks per
-			// second gives Unix seconds.
-			return ((dt.Ticks-621355968000000000)/10000000).ToString();
+			// 621355968000000000 is the tick count of 1970-01-01; dividing by the ticks per second
+			// gives Unix seconds.
+			return ((dt.Ticks-621355968000000000)/TimeSpan.TicksPerSecond).ToString();
 		}
 	}
 }

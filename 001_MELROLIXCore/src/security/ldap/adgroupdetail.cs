@@ -33,8 +33,8 @@ namespace MELROLIX.Core.security.ldap
 					// Each member value is a distinguished name; the first comma-separated part is
 					// kept and its first three characters ("CN=") are dropped, so a name containing
 					// an escaped comma comes back cut short.
-					string[] Split = member.Split(new Char[] { ',' });
-					userlist.Add(Split[0].ToString().Remove(0,3));
+					string[] parts = member.Split(new Char[] { ',' });
+					userlist.Add(parts[0].Remove(0,3));
 				}
 			}
 			return userlist;
@@ -68,8 +68,6 @@ namespace MELROLIX.Core.security.ldap
 		/// </summary>
 		public static bool LDAPVerification(string uname, string passwd, string domain)
 		{
-			//Fill in your domain address here
-			string domainAddress = domain;
 			bool authenticated = false;
 
 			if (string.IsNullOrEmpty(passwd))
@@ -77,7 +75,7 @@ namespace MELROLIX.Core.security.ldap
 				return false;
 			}
 
-			using (var pc = new PrincipalContext(ContextType.Domain, domainAddress))
+			using (var pc = new PrincipalContext(ContextType.Domain, domain))
 			{
 				authenticated = pc.ValidateCredentials(uname, passwd);
 			}

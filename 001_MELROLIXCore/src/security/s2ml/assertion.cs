@@ -191,7 +191,7 @@ namespace MELROLIX.Core.security.s2ml
 
 	/// <summary>
     ///This sealed class extends the SymmetricAlgorithm object to add support for padding.
-    ///Implementation of Rfj2142
+    ///Implementation of RFC2142
 	///
 	/// &lt;p&gt;
 	/// The {@link #ensureValidMessageSize} method of the base class

@@ -183,7 +183,7 @@ namespace MELROLIX.Core.security.s2ml
                          new CryptoStream(encryptedData, transform, CryptoStreamMode.Read);
 
             // Decrypt the data
-            int i = transformer.Read(returnVal, 0, returnVal.Length);
+            transformer.Read(returnVal, 0, returnVal.Length);
             //Close streams
             encryptedData.Close();
             transformer.Close();

@@ -96,7 +96,7 @@ namespace MELROLIX.Core.security.s2ml
                         
             for (int i = 0; i < byteArray.Length; i++)
             {
-                int b = (int) (byteArray[i] < 0 ? 256 + byteArray[i] : byteArray[i]);
+                int b = byteArray[i];
                 sb.Append(hexDigits[b >> 4]);
                 sb.Append(hexDigits[b % 16]);
             }

@@ -18,7 +18,7 @@ namespace MELROLIX.Core.db.mssql.comparison
         public string sError;
         public DataTable CompareTables(string server, string db, string user, string pass, string table1, string table2)
         {
-            string sConnection = string.Format("Data Source={0};Initial Catalog={1};UId={2};Pwd={3};", server, db, user, pass); ;
+            string sConnection = string.Format("Data Source={0};Initial Catalog={1};UId={2};Pwd={3};", server, db, user, pass);
 
             string qTable1 = QuoteName(table1);
             string qTable2 = QuoteName(table2);
@@ -47,7 +47,7 @@ namespace MELROLIX.Core.db.mssql.comparison
 
         public string CountTableRows(string server, string db, string user, string pass, string table)
         {
-            string sConnection = string.Format("Data Source={0};Initial Catalog={1};UId={2};Pwd={3};", server, db, user, pass); ;
+            string sConnection = string.Format("Data Source={0};Initial Catalog={1};UId={2};Pwd={3};", server, db, user, pass);
 
             string sSQL = "SELECT COUNT(*) FROM "+ QuoteName(table);
             try
