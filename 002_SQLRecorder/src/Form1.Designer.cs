@@ -34,7 +34,7 @@ namespace SQLRecorder
             this.btnStart = new System.Windows.Forms.Button();
             this.chksqlinfo = new System.Windows.Forms.CheckBox();
             this.chkserverinfo = new System.Windows.Forms.CheckBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnSaveAs = new System.Windows.Forms.Button();
             this.txtfilename = new System.Windows.Forms.TextBox();
             this.label3 = new System.Windows.Forms.Label();
             this.txtcompanyname = new System.Windows.Forms.TextBox();
@@ -173,7 +173,7 @@ namespace SQLRecorder
             // splitContainer1.Panel1
             // 
             this.splitContainer1.Panel1.Controls.Add(this.groupBox1);
-            this.splitContainer1.Panel1.Controls.Add(this.button1);
+            this.splitContainer1.Panel1.Controls.Add(this.btnSaveAs);
             this.splitContainer1.Panel1.Controls.Add(this.txtfilename);
             this.splitContainer1.Panel1.Controls.Add(this.label3);
             this.splitContainer1.Panel1.Controls.Add(this.txtcompanyname);
@@ -256,15 +256,15 @@ namespace SQLRecorder
             this.chkserverinfo.UseVisualStyleBackColor = true;
             this.chkserverinfo.CheckedChanged += new System.EventHandler(this.chkserverinfo_CheckedChanged);
             // 
-            // button1
+            // btnSaveAs
             // 
-            this.button1.Location = new System.Drawing.Point(18, 145);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(319, 23);
-            this.button1.TabIndex = 8;
-            this.button1.Text = "Save As";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnSaveAs.Location = new System.Drawing.Point(18, 145);
+            this.btnSaveAs.Name = "btnSaveAs";
+            this.btnSaveAs.Size = new System.Drawing.Size(319, 23);
+            this.btnSaveAs.TabIndex = 8;
+            this.btnSaveAs.Text = "Save As";
+            this.btnSaveAs.UseVisualStyleBackColor = true;
+            this.btnSaveAs.Click += new System.EventHandler(this.btnSaveAs_Click);
             // 
             // txtfilename
             // 
@@ -739,7 +739,7 @@ namespace SQLRecorder
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
         private System.Windows.Forms.ToolStripProgressBar prgstatus;
         private System.Windows.Forms.ToolStripStatusLabel lblstatus;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btnSaveAs;
         private System.Windows.Forms.TextBox txtfilename;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.GroupBox groupBox1;

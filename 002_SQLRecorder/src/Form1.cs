@@ -230,7 +230,7 @@ namespace SQLRecorder
                 tabControl1.TabPages.Remove(tbdb);
             }
         }
-        private void button1_Click(object sender, EventArgs e)
+        private void btnSaveAs_Click(object sender, EventArgs e)
         {
             SaveFileDialog sfd = new SaveFileDialog();
             sfd.Filter = "Word Files | *.docx";
@@ -1031,11 +1031,11 @@ namespace SQLRecorder
                 detail.ConnectionString = MELROLIX.Core.db.mssql.connection.sql.create_SQLconnectionString(detail.servername, "master", true);
                 string query = "Select name from sys.databases where database_id = 4";
 
-                DataTable templ = MELROLIX.Core.db.mssql.query.SQL_returnQuery(detail.ConnectionString, query);
+                DataTable result = MELROLIX.Core.db.mssql.query.SQL_returnQuery(detail.ConnectionString, query);
 
-                if (templ.Rows.Count >= 1)
+                if (result.Rows.Count >= 1)
                 {
-                    String checkstatus = templ.Rows[0][0].ToString();
+                    String checkstatus = result.Rows[0][0].ToString();
                     return true;
                 } 
                 else
@@ -1077,20 +1077,20 @@ namespace SQLRecorder
                         // Single quotes in the database name are doubled so the name stays a valid
                         // string literal.
                         string dbidq = "SELECT database_id from sys.databases where name = '" + tn.Text.Replace("'", "''") + "'";
-                        DataTable tempxz = MELROLIX.Core.db.mssql.query.SQL_returnQuery(detail.ConnectionString, dbidq);
+                        DataTable dbidTable = MELROLIX.Core.db.mssql.query.SQL_returnQuery(detail.ConnectionString, dbidq);
                         // Rows[0] expects the database to still exist. A database dropped after
                         // the tree was filled throws here.
-                        dbid = tempxz.Rows[0]["database_id"].ToString();
+                        dbid = dbidTable.Rows[0]["database_id"].ToString();
 
                         //Database Overview
                         string q_dboverview = sqlscripts.databaseInformation;
                         // The same database_id is substituted into the {DATABASEID} token of every
                         // per-database query below.
-                        q_dboverview = q_dboverview.Replace("{DATABASEID}", tempxz.Rows[0]["database_id"].ToString());
-                        DataTable temp1 = MELROLIX.Core.db.mssql.query.SQL_returnQuery(detail.ConnectionString, q_dboverview);
+                        q_dboverview = q_dboverview.Replace("{DATABASEID}", dbid);
+                        DataTable overview = MELROLIX.Core.db.mssql.query.SQL_returnQuery(detail.ConnectionString, q_dboverview);
                         // The heading uses the "Database Name:" column, so the databaseInformation
                         // query must return a column with exactly that alias.
-                        string dbname = temp1.Rows[0]["Database Name:"].ToString();
+                        string dbname = overview.Rows[0]["Database Name:"].ToString();
 
                         recorder.CreateParagraph(detail.FilePath, dbname, "Section");
 
@@ -1100,7 +1100,7 @@ namespace SQLRecorder
                         lblstatus.Text = "Writing Database Information for " + tn.Text.ToString();
                         statusStrip1.Update();
 
-                        docs.CreateFormattedTransposedTable(temp1);
+                        docs.CreateFormattedTransposedTable(overview);
                         docs.CreateLineReturn();
 
 
@@ -1110,7 +1110,7 @@ namespace SQLRecorder
 
                         recorder.CreateParagraph(detail.FilePath, "Advanced Settings", "SubTitle");
                         docs.CreateLineReturn();
-                        docs.CreateFormattedTransposedTable(sqlscripts.DatabaseAdvancedSettings.Replace("{DATABASEID}", tempxz.Rows[0]["database_id"].ToString()));
+                        docs.CreateFormattedTransposedTable(sqlscripts.DatabaseAdvancedSettings.Replace("{DATABASEID}", dbid));
                         docs.CreateLineReturn();
 
                         // -- Database Replication Settings
@@ -1119,7 +1119,7 @@ namespace SQLRecorder
 
                         recorder.CreateParagraph(detail.FilePath, "Replication Settings", "SubTitle");
                         docs.CreateLineReturn();
-                        docs.CreateFormattedTransposedTable(sqlscripts.DatabasesReplicationSettings.Replace("{DATABASEID}", tempxz.Rows[0]["database_id"].ToString()));
+                        docs.CreateFormattedTransposedTable(sqlscripts.DatabasesReplicationSettings.Replace("{DATABASEID}", dbid));
                         docs.CreateLineReturn();
 
 
@@ -1129,7 +1129,7 @@ namespace SQLRecorder
 
                         recorder.CreateParagraph(detail.FilePath, "Transparent Data Encryption Information", "SubTitle");
                         docs.CreateLineReturn();
-                        docs.CreateFormattedTransposedTable(sqlscripts.DatabaseEncryptionState.Replace("{DATABASEID}", tempxz.Rows[0]["database_id"].ToString()));
+                        docs.CreateFormattedTransposedTable(sqlscripts.DatabaseEncryptionState.Replace("{DATABASEID}", dbid));
                         docs.CreateLineReturn();
 
                         // -- Database Certificates
@@ -1138,7 +1138,7 @@ namespace SQLRecorder
 
                         recorder.CreateParagraph(detail.FilePath, "Database Certificate Information", "SubTitle");
                         docs.CreateLineReturn();
-                        docs.CreateTableWithHeadersAlternatingRows(sqlscripts.DatabaseCertificates.Replace("{DATABASEID}", tempxz.Rows[0]["database_id"].ToString()));
+                        docs.CreateTableWithHeadersAlternatingRows(sqlscripts.DatabaseCertificates.Replace("{DATABASEID}", dbid));
                         docs.CreateLineReturn();
 
                         // -- Database Data Files
@@ -1147,7 +1147,7 @@ namespace SQLRecorder
 
                         recorder.CreateParagraph(detail.FilePath, "Data Files", "SubTitle");
                         docs.CreateLineReturn();
-                        docs.WriteIndividualRow(sqlscripts.DatabaseDataFiles.Replace("{DATABASEID}", tempxz.Rows[0]["database_id"].ToString()), null);
+                        docs.WriteIndividualRow(sqlscripts.DatabaseDataFiles.Replace("{DATABASEID}", dbid), null);
                         docs.CreateLineReturn();
 
                         // -- Database Log Files
@@ -1156,7 +1156,7 @@ namespace SQLRecorder
 
                         recorder.CreateParagraph(detail.FilePath, "Log Files", "SubTitle");
                         docs.CreateLineReturn();
-                        docs.WriteIndividualRow(sqlscripts.DatabaseLogFiles.Replace("{DATABASEID}", tempxz.Rows[0]["database_id"].ToString()), null);
+                        docs.WriteIndividualRow(sqlscripts.DatabaseLogFiles.Replace("{DATABASEID}", dbid), null);
                         docs.CreateLineReturn();
 
                         // -- Database File Groups
@@ -1165,7 +1165,7 @@ namespace SQLRecorder
 
                         recorder.CreateParagraph(detail.FilePath, "File Group Information", "SubTitle");
                         docs.CreateLineReturn();
-                        docs.CreateTableWithHeadersAlternatingRows(sqlscripts.DatabaseFileGroups.Replace("{DATABASEID}", tempxz.Rows[0]["database_id"].ToString()));
+                        docs.CreateTableWithHeadersAlternatingRows(sqlscripts.DatabaseFileGroups.Replace("{DATABASEID}", dbid));
                         docs.CreateLineReturn();
 
 
@@ -1176,7 +1176,7 @@ namespace SQLRecorder
 
                         recorder.CreateParagraph(detail.FilePath, "Backup Information", "SubTitle");
                         docs.CreateLineReturn();
-                        docs.CreateUnformattedTable(sqlscripts.DatabaseLastBackup.Replace("{DATABASEID}", tempxz.Rows[0]["database_id"].ToString()));
+                        docs.CreateUnformattedTable(sqlscripts.DatabaseLastBackup.Replace("{DATABASEID}", dbid));
                         docs.CreateLineReturn();
 
 
@@ -1187,7 +1187,7 @@ namespace SQLRecorder
 
                         recorder.CreateParagraph(detail.FilePath, "Assembly Information", "SubTitle");
                         docs.CreateLineReturn();
-                        docs.CreateTableWithHeadersAlternatingRows(sqlscripts.DatabaseAssemblies.Replace("{DATABASEID}", tempxz.Rows[0]["database_id"].ToString()));
+                        docs.CreateTableWithHeadersAlternatingRows(sqlscripts.DatabaseAssemblies.Replace("{DATABASEID}", dbid));
                         docs.CreateLineReturn();
 
                         // -- Database Users
@@ -1196,7 +1196,7 @@ namespace SQLRecorder
 
                         recorder.CreateParagraph(detail.FilePath, "User Information", "SubTitle");
                         docs.CreateLineReturn();
-                        docs.CreateTableWithHeadersAlternatingRows(sqlscripts.DatabaseUsers.Replace("{DATABASEID}", tempxz.Rows[0]["database_id"].ToString()));
+                        docs.CreateTableWithHeadersAlternatingRows(sqlscripts.DatabaseUsers.Replace("{DATABASEID}", dbid));
                         docs.CreateLineReturn();
 
                         // -- Database Schemas
@@ -1205,7 +1205,7 @@ namespace SQLRecorder
 
                         recorder.CreateParagraph(detail.FilePath, "Database Schemas", "SubTitle");
                         docs.CreateLineReturn();
-                        docs.CreateTableWithHeadersAlternatingRows(sqlscripts.DatabaseSchemas.Replace("{DATABASEID}", tempxz.Rows[0]["database_id"].ToString()));
+                        docs.CreateTableWithHeadersAlternatingRows(sqlscripts.DatabaseSchemas.Replace("{DATABASEID}", dbid));
                         docs.CreateLineReturn();
 
 
