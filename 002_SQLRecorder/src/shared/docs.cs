@@ -355,8 +355,6 @@ namespace SQLRecorder.shared
                     //write the items
 
 
-                    int count = PSOutput.Count();
-
                     // Create a document by supplying the filepath. 
                     using (WordprocessingDocument wordDocument = WordprocessingDocument.Open(detail.FilePath, true))
                     {
@@ -427,13 +425,13 @@ namespace SQLRecorder.shared
 
                         table1.Append(hrow);
 
-                        foreach (PSObject jdi in PSOutput)
+                        foreach (PSObject volume in PSOutput)
                         {
                             TableRow row = new TableRow();
 
                             // Output objects without a Server property are skipped, so only shaped
                             // volume records become rows.
-                            if (!(jdi.Properties["Server"] == null))
+                            if (!(volume.Properties["Server"] == null))
                             {
 
 
@@ -442,34 +440,34 @@ namespace SQLRecorder.shared
                                 TableCell cell = new TableCell(
                                         new Paragraph(
                                         new Run(
-                                        new Text((jdi.Properties["Server"].Value).ToString()))));
+                                        new Text((volume.Properties["Server"].Value).ToString()))));
                                 row.Append(cell);
 
                                 cell = new TableCell(
                                         new Paragraph(
                                         new Run(
-                                        new Text(Convert.ToString(jdi.Properties["Label"].Value)))));
-                                row.Append(cell);
-
-
-                                cell = new TableCell(
-                                        new Paragraph(
-                                        new Run(
-                                        new Text((jdi.Properties["Total Space(GB)"].Value).ToString()))));
+                                        new Text(Convert.ToString(volume.Properties["Label"].Value)))));
                                 row.Append(cell);
 
 
                                 cell = new TableCell(
                                         new Paragraph(
                                         new Run(
-                                        new Text((jdi.Properties["Free Space(GB)"].Value).ToString()))));
+                                        new Text((volume.Properties["Total Space(GB)"].Value).ToString()))));
                                 row.Append(cell);
 
 
                                 cell = new TableCell(
                                         new Paragraph(
                                         new Run(
-                                        new Text((jdi.Properties["Free Space(%)"].Value).ToString()))));
+                                        new Text((volume.Properties["Free Space(GB)"].Value).ToString()))));
+                                row.Append(cell);
+
+
+                                cell = new TableCell(
+                                        new Paragraph(
+                                        new Run(
+                                        new Text((volume.Properties["Free Space(%)"].Value).ToString()))));
                                 row.Append(cell);
 
 
@@ -553,11 +551,10 @@ namespace SQLRecorder.shared
             recorder.CreateParagraph(detail.FilePath, "SQL Server Component Installations", "SubTitle");
             try
             {
-                string remoteServerNameOrIp = servername;
                 // This needs the remote registry to be reachable. If opening it throws, the empty
                 // catch ends the section after the subtitle.
                 var remoteKey = Microsoft.Win32.RegistryKey.OpenRemoteBaseKey(
-                Microsoft.Win32.RegistryHive.LocalMachine, remoteServerNameOrIp);
+                Microsoft.Win32.RegistryHive.LocalMachine, servername);
 
                 string uninstallKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
                 Microsoft.Win32.RegistryKey registryKey = remoteKey.OpenSubKey(uninstallKey);
@@ -626,9 +623,8 @@ namespace SQLRecorder.shared
             }
             try
             {
-                string remoteServerNameOrIp = servername;
                 var remoteKey = Microsoft.Win32.RegistryKey.OpenRemoteBaseKey(
-                Microsoft.Win32.RegistryHive.LocalMachine, remoteServerNameOrIp);
+                Microsoft.Win32.RegistryHive.LocalMachine, servername);
 
                 string uninstallKey = @"SOFTWARE\WOW6432Node\Microsoft\Windows\CurrentVersion\Uninstall";
                 Microsoft.Win32.RegistryKey registryKey = remoteKey.OpenSubKey(uninstallKey);

@@ -3,7 +3,6 @@ using System.Linq;
 using System.IO;
 using System.Security;
 using System.Data.SqlClient;
-using SqlEditor = System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Data.SqlTypes;
 
@@ -46,7 +45,6 @@ namespace SQLRecorder.shared
         public static string sqlagentdetail = "SQL Server Agent uses SQL Server to store job information. Jobs contain one or more job steps. Each step contains its own task, for example, backing up a database. SQL Server Agent can run a job on a schedule, in response to a specific event, or on demand.";
         public static string sqlconfigdetail = "SQL configuration is the process of managing the services, network protocols, and connectivity options for SQL Server. SQL configuration can be done using the SQL Server Configuration Manager, a Microsoft Management Console (MMC) snap-in. The tool provides a graphical interface that makes it easier to manage SQL Server than using command-line operations or manual registry edits.";
         public static string sqlrolesdetail = "SQL Server provides server-level roles to help you manage the permissions on a server. These roles are security principals that group other principals. Server-level roles are server-wide in their permissions scope. (Roles are like groups in the Windows operating system.)";
-        public static string xxxxxxx = "";
 
     }
 }
